@@ -1,0 +1,9 @@
+public enum ButtonTypes
+{
+        /// <summary>
+        /// NotDefined is zero, so any unassigned ButtonTypes field reads as this.
+        /// </summary>
+        NotDefined,
+        Previous,
+        Next
+}

@@ -1,0 +1,12 @@
+using MoreMountains.NiceVibrations;
+using UnityEngine;
+
+public class CheatsManager : MonoBehaviour
+{
+    /// <summary>
+    /// Public, so it can be wired to a UI button event in the editor.
+    /// </summary>
+    public void _CoinCheat()
+    {
+    }
+}

@@ -1,0 +1,7 @@
+namespace Dreamteck.Splines
+{
+        /// <summary>
+        /// Parameterless callback; subscribers receive no data about the spline.
+        /// </summary>
+        public delegate void EmptySplineHandler();
+}

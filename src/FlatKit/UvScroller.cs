@@ -1,0 +1,38 @@
+using UnityEngine;
+
+namespace FlatKit
+{
+    public class UvScroller : MonoBehaviour
+    {
+        private void Start()
+        {
+        }
+
+        private void OnDisable()
+        {
+        }
+
+        private void Update()
+        {
+        }
+
+        /// <summary>
+        /// Material whose texture offset is scrolled.
+        /// </summary>
+        public Material targetMaterial;
+
+        /// <summary>
+        /// Scroll speed on each axis.
+        /// </summary>
+        public float speedX;
+
+        public float speedY;
+
+        private Vector2 offset;
+
+        /// <summary>
+        /// Starting offset, kept so it can be restored.
+        /// </summary>
+        private Vector2 initOffset;
+    }
+}

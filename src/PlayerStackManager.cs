@@ -1,0 +1,148 @@
+using System.Collections.Generic;
+using DG.Tweening;
+using UnityEngine;
+
+/// <summary>
+/// Keeps the carried items as a chain of fixed joints behind the player, up to a capacity set by
+/// progression.
+/// </summary>
+public class PlayerStackManager : MonoBehaviour
+{
+    public int CurrentStackCounter
+    {
+        get { return m_StackCounter; }
+    }
+
+    public const string KEY_MAX_POOPSTACK_CAPACITY = "KEY_MAX_POOPSTACK_CAPACITY";
+
+    [SerializeField]
+    private Transform m_PoopHolderParent = null;
+
+    [SerializeField]
+    private float m_UpwardsDelta = 0f;
+
+    [SerializeField]
+    private GameObject m_MaxText = null;
+
+    private ProgressionTracker m_ProgressionTracker;
+
+    private int m_StackCounter;
+
+    /// <summary>
+    /// Stays 0 until the progression tracker sends a capacity, so every pickup before that hits the
+    /// limit.
+    /// </summary>
+    private int m_MaxStackCounter;
+
+    public List<IPoop> m_ActiveStackPoop;
+
+    public bool HasReachedMaxLimit = false;
+
+    /// <summary>
+    /// Each item sits one unit further back than the last, e.g. with delta 0.5 the third item
+    /// (counter 3) is at y 0.5, z -3.5.
+    /// </summary>
+    private Vector3 GetNextStackLocation()
+    {
+        return new Vector3
+        {
+            x = 0f,
+            y = m_UpwardsDelta,
+            z = -(m_UpwardsDelta + (1 * CurrentStackCounter))
+        };
+    }
+
+    private void Start()
+    {
+        m_ProgressionTracker = GameManager.Instance.ProgressionTracker;
+
+        m_ProgressionTracker.m_OnUpdateStackCapacityDelegate += UpdateMaxStackCapacityBy;
+    }
+
+    public void UpdateMaxStackCapacityBy(int delta)
+    {
+        m_MaxStackCounter = delta;
+    }
+
+    public void AddPoopInStack(IPoop poop)
+    {
+        // Incremented first, so the slot offset and m_Count use the new count: the first item gets
+        // counter 1 and index 0.
+        if (m_StackCounter < m_MaxStackCounter)
+        {
+            m_StackCounter++;
+            CheckForTutorial();
+            poop.IsOnDeck = true;
+            Vector3 moveLocation = m_PoopHolderParent.position + GetNextStackLocation();
+            AnimatePoopToStack(poop, moveLocation);
+            poop.m_ObjectTransform.SetParent(m_PoopHolderParent);
+            m_ActiveStackPoop.Add(poop);
+            // m_Count is the item's list index and must match its position in m_ActiveStackPoop
+            // for the joint chain.
+            poop.m_Count = m_StackCounter - 1;
+            AddFixedJointsInStack(poop);
+        }
+        else
+        {
+            // A full stack stops the action, blocks movement and shows the max label; the rejected
+            // item is not added.
+            HasReachedMaxLimit = true;
+            SetMaxTextStatus(true);
+
+            PlayerController.Instance.StopPlayerAction();
+            PlayerController.Instance.CanMove = false;
+        }
+    }
+
+    private void CheckForTutorial()
+    {
+        // Advances only on the first pickup, and only from the CHOP_COMPLETE stage.
+        if(GameManager.Instance.tutorialStage == TutorialStage.CHOP_COMPLETE && m_StackCounter == 1)
+        {
+            GameManager.Instance.NextTutorialStage();
+        }
+    }
+
+    private void AnimatePoopToStack(IPoop poop, Vector3 moveLocation)
+    {
+        var moveSequence = DOTween.Sequence();
+        // Jumps 6 units high in one hop over 0.5 s while straightening rotation over 1 s.
+        moveSequence.Append(poop.m_ObjectTransform.DOJump(moveLocation, 6, 1, 0.5f));
+        moveSequence.Join(poop.m_ObjectTransform.DORotate(new Vector3(0f, 0f, 0f), 1));
+    }
+
+    private void SetMaxTextStatus(bool status)
+    {
+        m_MaxText.SetActive(status);
+    }
+
+    public void RemovePoopFromStack(IPoop poop)
+    {
+    }
+
+    public void ClearStack()
+    {
+    }
+
+    private void AddFixedJointsInStack(IPoop poop)
+    {
+        // The first item joins the player's centre of mass body; each later item joins the item
+        // before it.
+        if (poop.m_Count == 0)
+        {
+            m_ActiveStackPoop[poop.m_Count].m_FixedJoint.connectedBody = PlayerController.Instance.m_CentreOfMassRB;
+
+            return;
+        }
+        m_ActiveStackPoop[poop.m_Count].m_FixedJoint.connectedBody = m_ActiveStackPoop[poop.m_Count - 1].m_Rb;
+    }
+
+    private void SetHandsOutAnimation()
+    {
+        Invoke(nameof(ResetHandsOutAnimation), 0.5f);
+    }
+
+    private void ResetHandsOutAnimation()
+    {
+    }
+}

@@ -1,0 +1,63 @@
+using System.Collections;
+using System.Collections.Generic;
+using UnityEngine;
+
+/// <summary>
+/// At startup, holds Time.timeScale at 0.5 for m_SlowedDownTime real seconds, then sets it back to
+/// 1.
+/// </summary>
+public class TimeManager : MonoBehaviour
+{
+    public static TimeManager Instance;
+
+    [SerializeField] private float m_SlowedDownTime;
+    private float m_Timer;
+
+    void Awake()
+    {
+        if(Instance == null)
+        {
+            Instance = this;
+        }
+        else
+        {
+            Destroy(this);
+        }
+
+        // Runs from both Awake and Start; each call restarts m_Timer, and both coroutines share
+        // it.
+        SlowDownTimeFor();
+    }
+
+    private void Start()
+    {
+        SlowDownTimeFor();
+    }
+
+    public void SlowDownTimeFor()
+    {
+        StartCoroutine(InternalTimeSlow());
+    }
+
+    IEnumerator InternalTimeSlow()
+    {
+        m_Timer = m_SlowedDownTime;
+
+        while(m_Timer > 0f)
+        {
+            // Counted in unscaled time, so the slowdown itself doesn't make it last longer.
+            m_Timer -= Time.unscaledDeltaTime;
+
+            float startTimeScale = Time.timeScale;
+
+            startTimeScale = 0.5f;
+
+            Time.timeScale = startTimeScale;
+
+            yield return null;
+        }
+
+        Time.timeScale = 1f;
+
+    }
+}

@@ -1,0 +1,112 @@
+using System.Collections.Generic;
+using TMPro;
+using UnityEngine;
+
+/// <summary>
+/// Drains coins into a block's price at one step per m_TimeInterval and keeps the remaining price
+/// in the save.
+/// </summary>
+public class UnlockMapBlockSystem : MonoBehaviour
+{
+	[SerializeField] private BaseMapBlock m_BaseMap;
+	[SerializeField] private int m_BaseCost;
+	[SerializeField] private TMP_Text m_CostText;
+	[SerializeField] private GameObject m_NotEnoughCoinsPanel;
+	private int m_TotalCost;
+	private int m_CostReducer;
+
+	private float coinReductionTimer;
+	[SerializeField] private float m_TimeInterval;
+	private bool m_StartCoinReduction;
+
+	private void Start()
+	{
+		m_TotalCost = m_BaseCost;
+
+		// A fresh save in the INITIAL state unlocks this block immediately.
+		if (!PlayerDataManager.PlayerData.UnlockedMapBlocks.Contains(m_BaseMap.UniqueId()) &&
+		    PlayerDataManager.PlayerData.CurrentMapState == PlayerData.MapState.INITIAL)
+			PlayerDataManager.PlayerData.UnlockedMapBlocks.Add(m_BaseMap.UniqueId());
+		
+		if (PlayerDataManager.PlayerData.UnlockedMapBlocks.Contains(m_BaseMap.UniqueId()))
+		{
+			// For unlocked blocks the stored remainder, or else the base cost, is subtracted. With
+			// no stored entry this gives 0. Locked blocks subtract 0 and start at the full base
+			// cost.
+			m_CostReducer = PlayerDataManager.PlayerData.UnlockableBlocksCost.ContainsKey(m_BaseMap.UniqueId()) == true
+				                ? PlayerDataManager.PlayerData.UnlockableBlocksCost[m_BaseMap.UniqueId()]
+				                : m_BaseCost;
+			
+			m_BaseMap.Unlock();				
+		}
+		
+		m_TotalCost -= m_CostReducer;
+		m_CostText.text = m_TotalCost.ToString();
+		
+		StopCoinReduction();
+	}
+
+	private void Update()
+	{
+		if(!m_StartCoinReduction) return;
+		// The step is 5 with CoinVacuum, otherwise 1. When the balance is below the step, nothing
+		// is paid and the timer still resets.
+		if(m_TotalCost>0)
+		{
+			coinReductionTimer += Time.deltaTime;
+			if (!(coinReductionTimer >= m_TimeInterval)) return;
+			if (PlayerDataManager.PlayerData.UnlockedOtherItems.Contains("CoinVacuum"))
+			{
+				if(PlayerDataManager.Currency>=5)
+				{
+					PlayerDataManager.Currency -= 5;
+					m_TotalCost -= 5;
+				}
+			}
+			else
+			{
+				if (PlayerDataManager.Currency >= 1)
+				{
+					PlayerDataManager.Currency -= 1;
+					m_TotalCost -= 1;
+				}
+			}
+
+			// Clamped because a step of 5 can overshoot. For example, 3 left minus 5 gives 0.
+			if (m_TotalCost <= 0) m_TotalCost = 0;
+			coinReductionTimer = 0f;
+                
+			m_CostText.text = $"{m_TotalCost}";
+		}
+		else
+		{
+			// This branch runs every frame while reduction is active and the cost is 0, so Unlock
+			// repeats until a stop.
+			PlayerDataManager.PlayerData.UnlockableBlocksCost.Remove(m_BaseMap.UniqueId());
+			m_BaseMap.Unlock();
+		}
+		 
+		// Saves every frame while reduction is active, even between steps.
+		PlayerDataManager.SavePlayerData();
+	}
+
+	public void StartCoinReduction()
+	{
+		// An empty or negative balance never starts the drain.
+		if(PlayerDataManager.Currency<=0) return;
+		m_StartCoinReduction = true;
+	}
+
+	public void StopCoinReduction()
+	{
+		m_StartCoinReduction = false;
+		// Stores the remaining price. It is also written once on Start.
+		PlayerDataManager.PlayerData.UnlockableBlocksCost[m_BaseMap.UniqueId()] = m_TotalCost;
+		m_CostText.text = $"{m_TotalCost}";
+	}
+
+	public void ShowNotEnoughCoinsPanel()
+	{
+		m_NotEnoughCoinsPanel.SetActive(true);
+	}
+}

@@ -1,0 +1,248 @@
+using UnityEngine;
+using DG.Tweening;
+using System.Collections;
+using System.Collections.Generic;
+
+/// <summary>
+/// Vehicle whose model and capacity come from the saved upgrade level, and which pays coins from a
+/// pool for each loaded bag.
+/// </summary>
+public class Vehicle : IVehicle
+{
+    public int MaxLoadingCapacity
+    {
+        get { return m_MaxLoadingCapacity; }
+    }
+
+    [SerializeField] Animator m_VehicleAnimator;
+    [SerializeField] Transform m_BagParent;
+    [SerializeField] GameObject[] m_DifferentVehicleModels;
+    [SerializeField] float m_VehicleWaitTime;
+    [SerializeField] VehicleLoader m_VehicleLoader;
+    [SerializeField] VehicleManager m_VehicleManager;
+    [SerializeField] Transform[] m_CoinArrangements;
+    /// <summary>
+    /// Counts coin slots across every bag and is never reset here, so m_CoinArrangements must be
+    /// long enough for all coins paid out.
+    /// </summary>
+    public int m_CoinArrangementCounter;
+    int m_UpgradeLevel;
+    int m_MaxLoadingCapacity;
+    /// <summary>
+    /// Never assigned here, so it keeps its default of zero unless set elsewhere, and each bag then
+    /// spawns no coins.
+    /// </summary>
+    int m_CoinsToGiveAsReward;
+    int m_ArrangementCounter;
+    List<GameObject> m_BagsInCar;
+    CurrencyManager m_CurrencyManager;
+
+    [Space]
+    [Header("Pool Stuff")]
+    [SerializeField] CoinPickup m_CoinPrefab;
+    [SerializeField] Transform m_PoolParent;
+    List<CoinPickup> m_CoinPoolList;
+
+
+    const string KEY_VEHICLE_UPGRADE_NUMBER = "KEY_VEHICLE_UPGRADE_NUMBER";
+
+    #region Vehicle common functionalities  
+
+    public override float VehicleWaitTime() { return m_VehicleWaitTime; }
+
+    public override Animator VehicleAnimator() { return m_VehicleAnimator; }
+    #endregion
+
+    #region Vehicle functionalities during gameplay
+
+    // Start is called before the first frame update
+    void Start()
+    {
+        m_BagsInCar = new List<GameObject>();
+
+        CreatePoolOfCoins();
+
+        m_CurrencyManager = new CurrencyManager();
+        m_CurrencyManager.Setup();
+    }
+
+    void OnEnable()
+    {
+        LevelCutscene.OnCutsceneCompleted += LevelCutscene_OnCutsceneCompleted;
+        LevelDetails.OnVehicleRewardFinished += LevelDetails_OnVehicleRewardFinished;
+
+        m_VehicleLoader.OnLoading += _CarArrivedAtLoader;
+    }
+
+    void OnDisable()
+    {
+        LevelCutscene.OnCutsceneCompleted -= LevelCutscene_OnCutsceneCompleted;
+        LevelDetails.OnVehicleRewardFinished -= LevelDetails_OnVehicleRewardFinished;
+
+        m_VehicleLoader.OnLoading -= _CarArrivedAtLoader;
+    }
+
+    void CoinPickup_OnCoinPickedUp()
+    {
+        m_CurrencyManager.UpdateVehicleCoinsInHand(1);
+    }
+
+    void GetUpgrades_OnVehicleUpgrade()
+    {
+
+    }
+
+    public override void CheckVehicleLevel()
+    {
+
+        // Reads the same key as the KEY_VEHICLE_UPGRADE_NUMBER constant, written out as a literal.
+        m_UpgradeLevel = PlayerPrefs.HasKey("KEY_VEHICLE_UPGRADE_NUMBER") ? PlayerPrefs.GetInt("KEY_VEHICLE_UPGRADE_NUMBER") : 0;
+
+        // Only levels 0 and 1 are used, so capacity is 10 or 20 bags and m_DifferentVehicleModels
+        // needs at least two entries.
+        m_UpgradeLevel = Mathf.Clamp(m_UpgradeLevel, 0, 1);
+
+        m_MaxLoadingCapacity = (m_UpgradeLevel + 1) * 10;
+
+        UpgradeVehicle();
+    }
+
+    public override void UpgradeVehicle()
+    {
+        for (int i = 0; i < m_DifferentVehicleModels.Length; i++)
+        {
+            m_DifferentVehicleModels[i].gameObject.SetActive(false);
+        }
+
+        m_DifferentVehicleModels[m_UpgradeLevel].gameObject.SetActive(true);
+    }
+
+    void CarGoToCityIfMaxBags()
+    {
+        // Audio pitch follows the bag count, rising as the vehicle fills.
+        SoundHolder.instance.GetSound(Themes.InGame).CaptureAudioSource.Set_Pitch(m_BagsInCar.Count);
+
+        if (m_BagsInCar.Count >= m_MaxLoadingCapacity)
+        {
+            m_BagsInCar.Clear();
+            m_ArrangementCounter = 0;
+            m_VehicleLoader.GoToCity();
+        }
+    }
+
+    public override void MoveBagInArrangement(FertiliserBag bag)
+    {
+        Transform Bag = bag.transform;
+        Bag.parent = m_BagParent.transform;
+        // m_BagParent needs a child for every slot up to capacity; the index only advances after a
+        // bag's move finishes.
+        Transform placeHolder = m_BagParent.GetChild(m_ArrangementCounter).transform;
+
+        m_BagsInCar.Add(bag.gameObject);
+        AnimateBagToCar(Bag, placeHolder);
+    }
+
+    void AnimateBagToCar(Transform bag, Transform placeHolder)
+    {
+        Vector3 initialScale = bag.localScale;
+        bag.DORotate(new Vector3(0, 0, 0), 0.1f);
+        bag.DOLocalMove(new Vector3(0, 0.3f, 0), 0.1f).OnComplete(() =>
+        {
+            bag.DORotate(new Vector3(0, 270, 0), 0);
+            // Takes a world position as a local target, so the bag lands relative to m_BagParent.
+            bag.DOLocalMove(placeHolder.position, 0.3f).OnComplete(() =>
+            {
+                m_ArrangementCounter++;
+                GiveCoinForBags(placeHolder);
+            });
+            bag.DOScale(initialScale * 0.5f, 0.4f);
+        });
+        // Runs before the tweens end, so a full load clears the list and counter while earlier
+        // bags are still moving and later callbacks increase the counter again.
+        CarGoToCityIfMaxBags();
+    }
+
+    void GiveCoinForBags(Transform moneyToSpawnPosition)
+    {
+        StartCoroutine(SpawnSomeCoins(moneyToSpawnPosition , m_CoinsToGiveAsReward));   
+    }
+
+    IEnumerator SpawnSomeCoins(Transform moneyToSpawnPosition , int count)
+    {
+        WaitForSeconds wait = new WaitForSeconds(0.1f);
+
+        for (int i = 0; i < count; i++)
+        {
+            // Each coin appears 0.1 seconds after the previous one.
+            yield return wait;
+
+            CoinPickup coin = GetCoinFromPool();
+
+            coin.transform.parent = null;
+            coin.transform.position = moneyToSpawnPosition.position;
+            coin.transform.localRotation = Quaternion.identity;
+
+            coin.gameObject.SetActive(true);
+            coin.MoveToPosition(m_CoinArrangements[m_CoinArrangementCounter]);
+
+            m_CoinArrangementCounter++;
+        }
+
+        //call for a level for each bag its received in vehicle
+        CompleteLevelChallenge.LevelChallengeObjectiveReceived(ChallengeTypes.CropsDelivered);
+    }
+
+    public override void ResetBagsFromCar()
+    {
+        m_BagsInCar.Clear();
+        m_ArrangementCounter = 0;
+    }
+
+    #endregion
+
+
+    void CreatePoolOfCoins()
+    {
+        // The pool is never refilled here, so after 30 coins GetCoinFromPool indexes -1 and
+        // throws.
+        int coinPoolCount = 30;
+
+        m_CoinPoolList = new List<CoinPickup>();
+
+        for (int i = 0; i < coinPoolCount; i++)
+        {
+            CoinPickup coin = Instantiate(m_CoinPrefab, m_PoolParent);
+
+            coin.SetCurrencyType(Currencies.Coin);
+
+            coin.gameObject.SetActive(false);
+
+            m_CoinPoolList.Add(coin);
+        }
+    }
+
+    CoinPickup GetCoinFromPool()
+    {
+        int lastIndex = m_CoinPoolList.Count - 1;
+
+        CoinPickup theCoin = m_CoinPoolList[lastIndex];
+
+        // Remove by reference searches from the start; RemoveAt(lastIndex) would take the same
+        // coin directly.
+        m_CoinPoolList.Remove(theCoin);
+
+        return theCoin;
+    }
+
+    public void _CarArrivedAtLoader()
+    {
+        // Capacity and model are refreshed each time the vehicle reaches the loader, picking up
+        // saved upgrades.
+        CheckVehicleLevel();
+    }
+
+    public void _CarArrivedInCity()
+    {
+        
+    }
+}
