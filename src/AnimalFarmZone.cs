@@ -1,14 +1,14 @@
 using UnityEngine;
 
 /// <summary>
-/// Both interaction hooks are overridden with empty bodies.
+/// Entering the farm shows the line path that guides the player to its feeder.
 /// </summary>
 public class AnimalFarmZone : IZone
 {
     [SerializeField] 
     private AnimalFarmManager m_AnimalFarmManager = null;
 
-    public override void BeginZoneInteraction() { }
+    public override void BeginZoneInteraction() { m_AnimalFarmManager.ShowLinePath(); }
 
     public override void EndZoneInteraction() { }
 }

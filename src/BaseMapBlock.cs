@@ -134,13 +134,18 @@ public class BaseMapBlock : IMapBlock
 		m_TweenDisplayObject.DOShakeScale( 0.35f, 0.1f, 5, 90f, true ).SetEase( Ease.OutSine );
 	}
 
+	/// <summary>
+	/// Leaving the trigger stops the drain and keeps the price still left to pay.
+	/// </summary>
 	public override void EndInteraction()
 	{
 		StopReduction();
+		if ( m_UnlockSystem != null ) m_UnlockSystem.StopCoinReduction();
 	}
 
 	public override void StartInteraction()
 	{
+		StartReduction();
 		CheckIfHasMoney();
 	}
 }

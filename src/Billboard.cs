@@ -4,7 +4,7 @@ public class Billboard : MonoBehaviour
 {
 	private void Start()
 	{
-
+		m_CamTarget = Camera.main.transform;
 	}
 
 	/// <summary>
@@ -12,7 +12,7 @@ public class Billboard : MonoBehaviour
 	/// </summary>
 	private void LateUpdate()
 	{
-
+		transform.forward = m_CamTarget.forward;
 	}
 
 	private Transform m_CamTarget;

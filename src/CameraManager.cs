@@ -45,8 +45,8 @@ public class CameraManager : MonoBehaviour
 			if ( config.VCam == null )
 				continue;
 			
-			config.VCam.Follow = MobileGameFramework.PlayerReferences.PlayerCharacter;
-			config.VCam.LookAt = MobileGameFramework.PlayerReferences.PlayerCharacter;
+			config.VCam.Follow = PlayerController.Instance.transform;
+			config.VCam.LookAt = PlayerController.Instance.transform;
 		}
 	}
 

@@ -8,5 +8,7 @@ public class CheatsManager : MonoBehaviour
     /// </summary>
     public void _CoinCheat()
     {
+        GameSDK.Instance.CurrencyManager.IncrementCurrencyCountBy(Currencies.COINS, 1000);
+        MMVibrationManager.Haptic(HapticTypes.Success);
     }
 }

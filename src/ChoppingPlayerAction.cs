@@ -8,7 +8,7 @@ using DG.Tweening;
 public class ChoppingPlayerAction : IPlayerAction
 {
     [SerializeField]
-    private IPlayerAction.ActionType m_CurrentActionType = IPlayerAction.ActionType.SCYTHE;
+    private IPlayerAction.ActionType m_CurrentActionType = IPlayerAction.ActionType.INTERVAL;
 
     [SerializeField]
     private float m_ActionRate = 3f;
@@ -43,10 +43,10 @@ public class ChoppingPlayerAction : IPlayerAction
             // at 10 s blocks until after 13 s with a rate of 3.
             m_TimeSinceLastAction = Time.timeSinceLevelLoad + m_ActionRate;
 
-            if (m_CurrentActionType == IPlayerAction.ActionType.SCYTHE)
+            if (m_CurrentActionType == IPlayerAction.ActionType.INTERVAL)
             {
                 OpenWeapon();
-                SoundManager.Instance.PlaySound(SoundType.ATTACK);
+                AudioManager.Instance.PlayAudioById(Constants.SFX_ATTACK, AudioManager.BUS_SFX);
                 StartOverlayAnimation();
             }
         }
@@ -75,7 +75,7 @@ public class ChoppingPlayerAction : IPlayerAction
             };
 
             // Every swing empties the carried stack when it holds anything.
-            if (m_PlayerController.FertiliserStackManager.ActiveStackSoilHeap.Count > 0)
+            if (m_PlayerController.FertiliserStackManager.m_ActiveStackBag.Count > 0)
             {
                 m_PlayerController.FertiliserStackManager.ClearStack();
             }
@@ -109,5 +109,6 @@ public class ChoppingPlayerAction : IPlayerAction
 
     public override void EndAction()
     {
+        StopOverlayAnimation();
     }
 }

@@ -2,14 +2,25 @@ using UnityEngine;
 
 public class CoinPouch : MonoBehaviour
 {
+	/// <summary>
+	/// The free coins come on the first launch only.
+	/// </summary>
 	private void Start()
 	{
-
+		if (PlayerPrefs.GetInt(KEY_COIN_POUCH_STATUS, 0) == 0)
+		{
+			SpawnFreeCoins();
+			PlayerPrefs.SetInt(KEY_COIN_POUCH_STATUS, 1);
+		}
 	}
 
 	private void SpawnFreeCoins()
 	{
-
+		foreach (Transform arrangement in m_CoinArrangements)
+		{
+			GameObject coin = Instantiate(m_CoinPrefab, transform.position, Quaternion.identity);
+			coin.GetComponent<CoinPickup>().MoveCoinToArrangement(arrangement);
+		}
 	}
 
 	/// <summary>

@@ -10,20 +10,20 @@ public class CropCuttingZone : IZone
 
     private void Start()
     {
-        
+        m_PlayerController = PlayerController.Instance;
     }
 
     private void StartPlayerAction()
     {
-        
+        m_PlayerController.StartPlayerAction(PlayerController.PlayerActionType.CHOPPING);
     }
 
     private void StopPlayerAction()
     {
-        
+        m_PlayerController.StopPlayerAction();
     }
 
-    public override void BeginZoneInteraction() {}
+    public override void BeginZoneInteraction() { StartPlayerAction(); }
 
-    public override void EndZoneInteraction() { }
+    public override void EndZoneInteraction() { StopPlayerAction(); }
 }

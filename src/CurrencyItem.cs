@@ -1,14 +1,9 @@
 using System.Collections;
 using System.Collections.Generic;
-using PlayFab;
-using PlayFab.AuthenticationModels;
 using UnityEngine;
-using UnityEngine.SocialPlatforms;
 using UnityEngine.UI;
 using Cinemachine;
 using TMPro;
-using HoneyHarvest;
-using MalbersAnimations;
 using UnityEngine.AI;
 using DG.Tweening;
 using System.Linq;
@@ -34,9 +29,13 @@ public class CurrencyItem : MonoBehaviour
     private Vector3 start;
     private bool m_BagAnimationCheck;
 
+    /// <summary>
+    /// A reused icon starts with no flight and no progress left over from its last one.
+    /// </summary>
     void OnEnable()
     {
-
+        m_MoveToCanvas = m_MoveFromCanvas = m_MoveToBag = m_MoveFromBag = false;
+        worldDelta = canvasDelta = time = 0f;
     }
 
     public void SetupCurrencyToCanvas(Transform startingTransform,Transform endTransform)
@@ -89,7 +88,7 @@ public class CurrencyItem : MonoBehaviour
         m_CanvasTarget = endTransform;
         vThirdPersonCamera.instance.switchBehaviour.StartWaiting(0.5f);
         MMVibrationManager.Haptic(HapticTypes.MediumImpact);
-        AudioController.instance.PlayAudio(Consts.SFX_COIN_COLLECT, true);
+        AudioManager.Instance.PlayAudioById(Constants.SFX_COIN_COLLECT, AudioManager.BUS_SFX);
         startingTransform = null;
         endTransform = null;
     }
@@ -117,6 +116,15 @@ public class CurrencyItem : MonoBehaviour
     }
     public void SetupCurrencyFromBag(Transform startingTransform, Transform endTransform)
     {
+        DisableRB();
+
+        transform.localPosition = startingTransform.localPosition;
+        m_MoveFromBag = true;
+        m_Target = endTransform;
+        vThirdPersonInput.Instance.currencyAddingInProgress = true;
+
+        startingTransform = null;
+        endTransform = null;
     }
 
     void Update()
@@ -152,7 +160,7 @@ public class CurrencyItem : MonoBehaviour
                 m_MoveFromCanvas = false;
                 transform.localScale = new Vector3(0.7f, 0.7f, 0.7f);
                 // Adds exactly one coin per coin that arrives, however many coins are flying.
-                CurrencyManager.instance.IncrementCurrencyCountBy(Currencies.Coin, 1);
+                GameSDK.Instance.CurrencyManager.IncrementCurrencyCountBy(Currencies.COINS, 1);
 
                 this.gameObject.SetActive(false);
                 return;
@@ -177,7 +185,7 @@ public class CurrencyItem : MonoBehaviour
             {
                 time = 0;
                 m_MoveToBag = false;
-                CurrencyManager.instance.IncrementCurrencyCountBy(Currencies.Coin, 1);
+                GameSDK.Instance.CurrencyManager.IncrementCurrencyCountBy(Currencies.COINS, 1);
 
                 start = Vector3.zero;
                 return;

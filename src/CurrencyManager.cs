@@ -23,14 +23,14 @@ public class CurrencyManager : MonoBehaviour
 
     public void Init()
     {
-        m_InventoryManager = HUDManager.instance.InventoryPanelManager;
+        m_InventoryManager = FindObjectOfType<InventoryPanelManager>();
         FetchCurrencies();
     }
 
     private void FetchCurrencies()
     {
         m_CurrencyToCountDict = new Dictionary<Currencies, int>();
-        foreach (Currencies currency in Consts.CURRENCIES_LIST)
+        foreach (Currencies currency in Constants.CURRENCIES_LIST)
             m_CurrencyToCountDict[currency] = PlayerPrefs.GetInt(GetDBKey(currency), 0);
     }
 
@@ -42,30 +42,27 @@ public class CurrencyManager : MonoBehaviour
 
     public void MoveToCanvas(Currencies currency, Transform fromPosition, int count)
     {
-        m_CurrencyMover.MoveToCanvas(ItemsManager.instance.DoCurrencySpawn(currency), fromPosition, count);
+        m_CurrencyMover.MoveToCanvas(currency, fromPosition, count);
     }
     public void MoveFromCanvas(Currencies currency, Transform toPosition, int count)
     {
-        m_CurrencyMover.MoveFromCanvas(ItemsManager.instance.DoCurrencySpawn(currency), toPosition, count);
+        m_CurrencyMover.MoveFromCanvas(currency, toPosition, count);
     }
     public void MoveCoinToCanvas(Currencies currency, Transform fromPosition, int count)
     {
-         m_CurrencyMover.MoveCoinsFrom3DWorldToCanvas(ItemsManager.instance.DoCurrencySpawn(currency), fromPosition, count); 
+         m_CurrencyMover.MoveCoinsFrom3DWorldToCanvas(currency, fromPosition, count);
     }
 
     public int GetCurrencyCount(Currencies currency)
     {
-        // Throws if Init has not run or the currency is not in Consts.CURRENCIES_LIST.
+        // Throws if Init has not run or the currency is not in Constants.CURRENCIES_LIST.
         return m_CurrencyToCountDict[currency];
     }
     public void SetCurrencyCount(Currencies currency, int value)
     {
         m_CurrencyToCountDict[currency] = value;
 
-        // Only one display is refreshed: the inventory when bag mode is on, otherwise the item
-        // display.
-        if (m_MoveToBag) m_InventoryManager.UpdateValue(currency);
-        else ItemsManager.instance.UpdateValue(currency);
+        m_InventoryManager.UpdateValue(currency);
         // Every change is saved at once, under the prefix followed by the currency's name.
         PlayerPrefs.SetInt(GetDBKey(currency), value);
     }

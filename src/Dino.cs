@@ -39,12 +39,13 @@ public class Dino : IAnimals
 
 	private void Start()
 	{
-		m_AnimalFeedingLocation = AnimalFarmManager.AnimalHome;
+		m_AnimalFeedingLocation = AnimalFarmManager.GetAnimalFeedingLocation;
+		m_ActiveIdleLocation = AnimalFarmManager.GetRandomIdleLocation();
 		// Points the poop origin back at the animal itself until eating turns it toward the
 		// feeder.
 		m_PoopingPositionTransform.LookAt(transform.position);
 
-		m_Poop = AnimalFarmManager.PoopImpl;
+		m_Poop = AnimalFarmManager.GetPoop;
 		m_Poop?.InitializePoop(m_AnimalAnimator);
 
 		m_WaitingForFood = true;
@@ -111,8 +112,8 @@ public class Dino : IAnimals
 			transform.position = Vector3.MoveTowards(transform.position, m_AnimalFeedingLocation.position, m_MoveSpeed * Time.deltaTime);
 			if ((transform.position - m_AnimalFeedingLocation.position).magnitude < 0.1f)
 			{
-				// Picked now so the walk after eating has a destination; Start never sets it.
-				m_ActiveIdleLocation = AnimalFarmManager.RandomAnimalIdlePositionInAnimalHome;
+				// Picked now so the walk after eating has a new destination.
+				m_ActiveIdleLocation = AnimalFarmManager.GetRandomIdleLocation();
 				ChangeState(AnimalState.EATING);
 			}
 		}

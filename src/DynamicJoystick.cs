@@ -10,22 +10,34 @@ public class DynamicJoystick : Joystick
 
 	protected override void Start()
 	{
-
+		base.Start();
+		background.gameObject.SetActive(false);
 	}
 
 	public override void OnPointerDown(PointerEventData eventData)
 	{
-
+		background.position = eventData.position;
+		background.gameObject.SetActive(true);
+		base.OnPointerDown(eventData);
 	}
 
 	public override void OnPointerUp(PointerEventData eventData)
 	{
-
+		background.gameObject.SetActive(false);
+		base.OnPointerUp(eventData);
 	}
 
+	/// <summary>
+	/// Past the threshold the background is dragged after the finger, by the distance beyond it.
+	/// </summary>
 	protected override void HandleInput(float magnitude, Vector2 normalised, Vector2 radius, Camera cam)
 	{
-
+		if (magnitude > moveThreshold)
+		{
+			Vector2 difference = normalised * (magnitude - moveThreshold);
+			background.position += new Vector3(difference.x * radius.x, difference.y * radius.y, 0f);
+		}
+		base.HandleInput(magnitude, normalised, radius, cam);
 	}
 
 	public DynamicJoystick()

@@ -29,8 +29,8 @@ public class FertilisationZone : IZone
 		m_PoopStackValue = 0;
 		var poopStackList = m_PlayerStackManager.GetPoopStack();
 		for (int i = 0; i < poopStackList.Count; i++) {
-			// The cast throws if the stack holds an IPoop that is not a ConvertiblePoop.
-			var convertedPoop = (ConvertiblePoop) poopStackList[i];
+			// The cast throws if the stack holds an IPoop that is not a Poop.
+			var convertedPoop = (Poop) poopStackList[i];
 			var poopType = convertedPoop.PoopType;
 			switch (poopType) {
 				case PoopType.Type1:
@@ -74,20 +74,19 @@ public class FertilisationZone : IZone
 	}
 
 	/// <summary>
-	/// Adds the whole stack value on every call, so one value is added once per item in the loop
-	/// below.
+	/// Adds the whole stack value, so it is called once per emptied stack.
 	/// </summary>
 	void AddPoopValueInFertiliser ()
 	{
-		m_FertiliserManager.AddFertiliser(m_PoopStackValue);
+		m_FertiliserManager.AddPoopInFertiliser(m_PoopStackValue);
 	}
 
 	void CheckIfHasPoopInStack ()
 	{
 		if (!m_PlayerStackManager.HasPoopInStack ()) {
-			var levelManager = FindObjectOfType<LevelManager>();
-			if (levelManager.GetCurrentGameState() == GameState.Playing) {
-				levelManager.ChangeGameState(GameState.LevelComplete);
+			if (GameManager.Instance.m_GameState == GameManager.GameState.PLAYING) {
+				GameManager.Instance.m_GameState = GameManager.GameState.SUCCESS;
+				GameManager.Instance.LevelCompleteCall();
 			}
 		}
 	}
@@ -110,11 +109,11 @@ public class FertilisationZone : IZone
 		m_PlayerStackManager.SetPaymentTargetPosition(transform.position);
 		for (int i = 0; i < poopList.Count; i++) {
 			MovePoopInFertiliser (poopList[i]);
-			AddPoopValueInFertiliser ();
 			m_PlayerStackManager.RemovePoopInStack(1);
 			// Spaces items 1/40 s apart so they fly one after another rather than all at once.
 			yield return new WaitForSeconds(1 / 40f);
 		}
+		AddPoopValueInFertiliser ();
 		// Waits for the last jump (0.5 s) and shrink (0.2 s) to finish before checking for an
 		// empty stack.
 		yield return new WaitForSeconds (2f);

@@ -7,7 +7,7 @@ public class FertiliserAnimEvents : MonoBehaviour
 	/// </summary>
 	public void _PlaySmokeRingEvent()
 	{
-
+		m_SmokeRingVFX.Play();
 	}
 
 	[SerializeField]

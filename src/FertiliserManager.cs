@@ -26,6 +26,11 @@ public partial class FertiliserManager : MonoBehaviour
 
     public const string KEY_FERTILISER_CREATION_TIME = "KEY_FERTILISER_CREATION_TIME";
 
+    /// <summary>
+    /// Droppings value that makes one bag.
+    /// </summary>
+    public const int MAX_POOP_COUNT = 150;
+
     private FertiliserState m_CurrentState;
     [SerializeField] private Animator m_BuildingAnimator;
 
@@ -53,12 +58,22 @@ public partial class FertiliserManager : MonoBehaviour
 
     void Start()
     {
+        startInitialization();
+    }
+
+    /// <summary>
+    /// Sets the building up and returns the droppings value one bag needs.
+    /// </summary>
+    public int startInitialization()
+    {
         m_CurrentState = FertiliserState.IDLE;
 
         // Creation time persists in PlayerPrefs and falls back to 3 seconds when nothing has been
         // saved.
         m_FertiliserCreationTime = PlayerPrefs.GetFloat(KEY_FERTILISER_CREATION_TIME, 3.0f);
         UpdateCountText(m_PoopInFertiliserCount);
+
+        return MAX_POOP_COUNT;
     }
 
     void OnEnable()
@@ -148,9 +163,7 @@ public partial class FertiliserManager : MonoBehaviour
 
     private void UpdateCountText(int number)
     {
-        // The target of 150 is written into the label and must match the threshold in
-        // CheckIfHasEnoughPoop.
-        m_PoopInFertiliserText.text = string.Concat(number.ToString(), "/150");
+        m_PoopInFertiliserText.text = string.Concat(number.ToString(), "/", MAX_POOP_COUNT.ToString());
     }
 
     void Update()
@@ -162,8 +175,9 @@ public partial class FertiliserManager : MonoBehaviour
 
     private void CheckIfHasEnoughPoop()
     {
-        // Any surplus above 150 is dropped: 140 plus 20 starts the next batch at 0, not 10.
-        if (m_PoopInFertiliserCount >= 150)
+        // Any surplus above MAX_POOP_COUNT is dropped: 140 plus 20 starts the next batch at 0, not
+        // 10.
+        if (m_PoopInFertiliserCount >= MAX_POOP_COUNT)
         {
             //Time to create
 
@@ -195,8 +209,6 @@ public partial class FertiliserManager : MonoBehaviour
 
         HandleSmoke(false);
         SpitOutFertiliser();
-        // SpitOutFertiliser also calls this when its jump lands, so it runs twice for each bag.
-        AddBagInStackAnimation();
 
         yield return new WaitForSeconds(0.5f);
 
@@ -221,8 +233,16 @@ public partial class FertiliserManager : MonoBehaviour
         // needs at least four entries.
         bag.transform.DOJump(m_TubePoints[1].position, 2.0f, 1, 1.0f ).SetEase(Ease.Linear).OnComplete(()=> 
         {
-            AddBagInStackAnimation();
+            AddBagInStackAnimation(bag.GetComponent<FertiliserBag>());
         });
+    }
+
+    /// <summary>
+    /// From the tube's end the bag passes on to the next free place in the arrangement.
+    /// </summary>
+    private void AddBagInStackAnimation(FertiliserBag bag)
+    {
+        AnimateTubePassBag(bag, m_BagArrangement[m_BagArrangementCounter].position);
     }
 
     private void RemoveUsedPoop()
@@ -279,6 +299,10 @@ public partial class FertiliserManager : MonoBehaviour
                 bag.PlayFinalParticle();
 
                 m_BuildingAnimator.SetTrigger("ShakeBuilding");
+
+                // Landed, the bag is free to be picked up and the loader hears of it.
+                bag.IsAvailableForPickup = true;
+                OnBagReady?.Invoke(bag);
             });
     }
 

@@ -15,6 +15,11 @@ public class FertiliserStackManager : MonoBehaviour
     private int m_StackCounter = 0;
 
     public List<FertiliserBag> m_ActiveStackBag;
+
+    public int StackCounter
+    {
+        get { return m_StackCounter; }
+    }
     #endregion
 
     #region Methods
@@ -43,6 +48,7 @@ public class FertiliserStackManager : MonoBehaviour
     {
         bag.transform.SetParent(m_BagHolderParent);
         m_ActiveStackBag.Add(bag);
+        m_StackCounter++;
 
         // The new bag is already a child by this point, so the count check in GetNextStackLocation
         // always sees at least one child.
@@ -57,6 +63,32 @@ public class FertiliserStackManager : MonoBehaviour
     {
         // Only the list is emptied; bag objects stay parented under the holder.
         m_ActiveStackBag.Clear();
+        m_StackCounter = 0;
+    }
+
+    public bool HasFertiliserInStack()
+    {
+        return m_ActiveStackBag.Count > 0;
+    }
+
+    /// <summary>
+    /// Bags stop following the player, so they can be handed over.
+    /// </summary>
+    public void UnsetBagToPlayerSwitchControl()
+    {
+        foreach (FertiliserBag bag in m_ActiveStackBag)
+        {
+            bag.m_Agent.enabled = false;
+        }
+    }
+
+    /// <summary>
+    /// Removes the oldest bags first, in the order they were stacked.
+    /// </summary>
+    public void RemoveFertiliser(int count)
+    {
+        m_ActiveStackBag.RemoveRange(0, count);
+        m_StackCounter -= count;
     }
 
     #endregion

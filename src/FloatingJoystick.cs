@@ -8,17 +8,21 @@ public class FloatingJoystick : Joystick
 {
 	protected override void Start()
 	{
-
+		base.Start();
+		background.gameObject.SetActive(false);
 	}
 
 	public override void OnPointerDown(PointerEventData eventData)
 	{
-
+		background.position = eventData.position;
+		background.gameObject.SetActive(true);
+		base.OnPointerDown(eventData);
 	}
 
 	public override void OnPointerUp(PointerEventData eventData)
 	{
-
+		background.gameObject.SetActive(false);
+		base.OnPointerUp(eventData);
 	}
 
 	public FloatingJoystick()

@@ -29,6 +29,8 @@ public class GameManager : MonoBehaviour
 
 	public bool IsCPI;
 
+	public TutorialStage tutorialStage;
+
 	/// <summary>
 	/// Only the first instance survives scene loads; later copies destroy themselves, though
 	/// RuntimeData.Load still runs for them.
@@ -111,6 +113,10 @@ public class GameManager : MonoBehaviour
 			sequence.Append(BagTransform.DOScale(new Vector3(m_InitialBagScale.x,m_InitialBagScale.y,scale),keyframe.time - t));
 			t = keyframe.time;
 		}
+	}
+
+	public void NextTutorialStage() {
+		tutorialStage++;
 	}
 
 	public void LevelCompleteCall() {

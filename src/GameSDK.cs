@@ -35,9 +35,18 @@ public class GameSDK : SingletonInstance<GameSDK>
 		Screen.autorotateToLandscapeRight     = false;
 		Screen.sleepTimeout                   = SleepTimeout.NeverSleep;
 		Application.targetFrameRate           = 60;
+
+		if (m_InitOnAwake)
+			Init ();
 	}
 
+	/// <summary>
+	/// The database comes first: the managers after it read their saves through it.
+	/// </summary>
 	public void Init ()
 	{
+		m_DBManager.Init ();
+		m_CurrencyManager.Init ();
+		m_UpgradeManager.Init ();
 	}
 }

@@ -2,30 +2,40 @@ using UnityEngine;
 
 public class GetUpgrades : MonoBehaviour
 {
+    /// <summary>
+    /// The truck reads its level under this key.
+    /// </summary>
+    private const string KEY_VEHICLE_UPGRADE_NUMBER = "KEY_VEHICLE_UPGRADE_NUMBER";
+
     private void Awake()
     {
+        Instance = this;
     }
 
     private void Start()
     {
+        m_UpgradeManager = GameSDK.Instance.UpgradeManager;
     }
 
     public int GetVehicleLevel()
     {
-        return 0;
+        return m_UpgradeManager.GetCurrentLevelForUpgradable(Upgradable.VEHICLE);
     }
 
     public void UpdateVehicleLevel()
     {
+        PlayerPrefs.SetInt(KEY_VEHICLE_UPGRADE_NUMBER, GetVehicleLevel());
+        OnVehicleUpgradeEvent?.Invoke();
     }
 
     public int GetFarmLevel(Upgradable animalUpgradable)
     {
-        return 0;
+        return m_UpgradeManager.GetCurrentLevelForUpgradable(animalUpgradable);
     }
 
     public void UpdateFarmLevel(Upgradable upgradableType)
     {
+        OnFarmUpgradedEvent?.Invoke(upgradableType);
     }
 
     /// <summary>

@@ -7,9 +7,12 @@ public class IAItem : MonoBehaviour
 {
 	[SerializeField] private Transform m_Target;
 	
+	/// <summary>
+	/// Steps towards the target by one unit a second, at the frame's time.
+	/// </summary>
 	public void Move()
 	{
-		
+		transform.position = Vector3.MoveTowards( transform.position, m_Target.position, Time.deltaTime );
 	}
 	
 	private void Update()

@@ -4,6 +4,13 @@ public abstract class IAnimals : MonoBehaviour
 {
 	[HideInInspector] public AnimalFarmManager AnimalFarmManager;
 
+	/// <summary>
+	/// The poop template the animal's farm hands it.
+	/// </summary>
+	[HideInInspector] public IPoop AnimalPoop;
+
+	public IPoop GetAnimalPoop => AnimalPoop;
+
 	public enum AnimalState
 	{
 		/// <summary>

@@ -5,6 +5,22 @@ using UnityEngine;
 /// </summary>
 public abstract class IPoop : MonoBehaviour
 {
+    /// <summary>
+    /// True while the dropping is carried in the player's stack.
+    /// </summary>
+    [HideInInspector] public bool IsOnDeck;
+
+    [HideInInspector] public Transform m_ObjectTransform;
+
+    /// <summary>
+    /// Index in the player's stack.
+    /// </summary>
+    [HideInInspector] public int m_Count;
+
+    public FixedJoint m_FixedJoint;
+
+    public Rigidbody m_Rb;
+
     public abstract int PoopValue();
     
     public abstract Rigidbody PoopRB();
@@ -14,4 +30,13 @@ public abstract class IPoop : MonoBehaviour
     public abstract void ShootPoopOut(Vector3 poopDirection);
     
     public abstract void MovePoopInStack();
+
+    public abstract Transform GetPoopTransformForThrowToVehicle { get; }
+
+    public abstract void InitializePoop(Animator animalAnimator);
+
+    /// <summary>
+    /// Called on the animal's poop template; each call leaves one new dropping in the world.
+    /// </summary>
+    public abstract void ShootPooAfterEating(Transform poopingPosition, Currencies foodCurrency);
 }

@@ -23,4 +23,37 @@ public class InventoryPanelManager : MonoBehaviour
     /// Lookup over m_InventoryPanels by Currency.
     /// </summary>
     private Dictionary<Currencies, InventoryPanel> m_CurrencyToInventoryDict;
+
+    /// <summary>
+    /// Coins fly into its first child.
+    /// </summary>
+    public Transform Bags;
+
+    private void Awake()
+    {
+        m_CurrencyToInventoryDict = new Dictionary<Currencies, InventoryPanel>();
+        foreach (InventoryPanel panel in m_InventoryPanels)
+        {
+            m_CurrencyToInventoryDict.Add(panel.Currency, panel);
+        }
+    }
+
+    private void Start()
+    {
+        foreach (InventoryPanel panel in m_InventoryPanels)
+        {
+            UpdateValue(panel.Currency);
+        }
+    }
+
+    /// <summary>
+    /// Shows the currency's balance on its panel; currencies without a panel are not shown.
+    /// </summary>
+    public void UpdateValue(Currencies currency)
+    {
+        if (m_CurrencyToInventoryDict.TryGetValue(currency, out InventoryPanel panel))
+        {
+            panel.CurrencyCountText.text = GameSDK.Instance.CurrencyManager.GetCurrencyCount(currency).ToString();
+        }
+    }
 }

@@ -2,6 +2,7 @@ using System.Collections.Generic;
 using System.Linq;
 using UnityEngine;
 using UnityEngine.AI;
+using UnityEngine.SceneManagement;
 
 /// <summary>
 /// Keeps the set of unlocked map block ids for the active scene, reapplies it at startup and saves
@@ -24,7 +25,7 @@ public class MapManager : MonoBehaviour {
 
     #region UNITY METHODS :
     private void Start() {
-        m_DBManager = GameManager.Instance.DBManager;
+        m_DBManager = GameSDK.Instance.DBManager;
         // The save key is per scene, so each scene keeps its own unlock set; a fresh save starts
         // with only "Zone1" unlocked.
         m_CurrentZoneState = m_DBManager.GetPayload(DBKey(), GetEmptyPayload());
@@ -34,20 +35,17 @@ public class MapManager : MonoBehaviour {
             IMapBlock block = m_MapBlocks[i];
 
             // If we need to open this farm
-            if (m_CurrentZoneState.UnlockedMapIDs.Contains(block.Id))
+            if (m_CurrentZoneState.UnlockedMapIDs.Contains(block.UniqueId()))
                 block.Unlock();
 
-            // Register to all events from all blocks (unlock minigames and bags)
-            block.MapMiniGameUnlocked += OnMapUnlocked;
-            // Mini-game and bag unlocks go through the same handler, so either one marks the whole
-            // block id as unlocked.
-            block.MapBagUnlocked += OnMapUnlocked;
+            // Register to the unlock event of every block
+            block.OnMapUnlocked += OnMapUnlocked;
         }
 
         // finalize the camera switch
         CameraSwitchCheck(m_CurrentZoneState.UnlockedMapIDs.Count);
 
-        m_UpgradeManager = GameManager.Instance.UpgradeManager;
+        m_UpgradeManager = GameSDK.Instance.UpgradeManager;
     }
 
     /// <summary>
@@ -55,8 +53,8 @@ public class MapManager : MonoBehaviour {
     /// ground is walkable, and saves the set.
     /// </summary>
     private void OnMapUnlocked(IMapBlock block) {
-        if (!m_CurrentZoneState.UnlockedMapIDs.Contains(block.Id)) {
-            m_CurrentZoneState.UnlockedMapIDs.Add(block.Id);
+        if (!m_CurrentZoneState.UnlockedMapIDs.Contains(block.UniqueId())) {
+            m_CurrentZoneState.UnlockedMapIDs.Add(block.UniqueId());
         }
 
         // Runs only when the count equals the block count, so the panel items are refreshed once
@@ -66,19 +64,13 @@ public class MapManager : MonoBehaviour {
             UpdatePanelItemsInFarmUpgrades();
         }
 
-        NavMeshCreator.Surface.BuildNavMesh();
+        m_MainNavMeshSurface.BuildNavMesh();
         m_DBManager.SetPayload(DBKey(), m_CurrentZoneState);
     }
 
     private void UpdatePanelItemsInFarmUpgrades() {
-        // Update Panel-Items based on collection ! idea is to update
-        List<ZoneItem> panelItems = m_UpgradeManager.PanelItems;
-        IMapBlock[] allBlocks = FindObjectsByType<IMapBlock>(FindObjectsInactive.Include, FindObjectsSortMode.None);
-
-        foreach (ZoneItem item in panelItems) {
-            item.Reset();
-            item.InitItem();
-        }
+        // Bring back the farm items that were hidden while their farm was locked
+        m_UpgradeManager.FarmUpgradesPanel.ActivateItemsInPanel();
     }
 
     /// <summary>
@@ -87,7 +79,7 @@ public class MapManager : MonoBehaviour {
     /// </summary>
     private void CameraSwitchCheck(int numberOfFarmsUnlocked) {
         if (numberOfFarmsUnlocked >= 3) {
-            GameManager.Instance.CameraHandler.FinishCameraState(true);
+            CameraManager.Instance.SwitchCameraPermanent(Cameras.DefaultCamera);
         }
     }
     #endregion
@@ -95,9 +87,9 @@ public class MapManager : MonoBehaviour {
     #region DEBUG :
     [ContextMenu("Debug Unlock all")]
     public void DebugUnlockAllSurface() {
-        // Writes every block's GameObject name as an unlocked id under the scene key, then
-        // restarts so Start reapplies the set.
-        GameManager
+        // Writes every block's id as unlocked under the scene key, then restarts so Start
+        // reapplies the set.
+        GameSDK
             .Instance
             .DBManager
             .SetPayload(
@@ -105,11 +97,11 @@ public class MapManager : MonoBehaviour {
                 new Payload() {
                     UnlockedMapIDs = GameObject
                         .FindObjectsOfType<IMapBlock>()
-                        .Select(block => block.gameObject.name)
+                        .Select(block => block.UniqueId())
                         .ToHashSet()
                 }
             );
-        GameManager.Instance.AuxManager.RestartGame();
+        SceneManager.LoadScene(SceneManager.GetActiveScene().name);
     }
     #endregion
 
@@ -124,7 +116,7 @@ public class MapManager : MonoBehaviour {
     }
 
     private string DBKey() {
-        return $"{GameManager.Instance.LevelHandler.CurrentActiveScene}_BlockStates";
+        return $"{SceneManager.GetActiveScene().name}_BlockStates";
     }
     #endregion
 

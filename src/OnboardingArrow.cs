@@ -9,7 +9,7 @@ public class OnboardingArrow : MonoBehaviour {
 
     #region UNITY METHODS :
     private void Start() {
-        m_OnboardingManager = GameManager.Instance.OnboardingManager;
+        m_OnboardingManager = OnboardingManager.Instance;
     }
 
     private void Update() {

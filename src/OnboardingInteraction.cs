@@ -42,17 +42,17 @@ public class OnboardingInteraction : MonoBehaviour {
         // Inform the OnboardingManager to move on to the next OnboardingInteraction !
         switch (m_InteractionType) {
             case OnboardingInteractionType.CONTINUE:
-                GameManager.Instance.OnboardingManager.InteractionComplete(true);
+                OnboardingManager.Instance.InteractionComplete(true);
                 break;
 
             case OnboardingInteractionType.CONTINUE_DELAYED:
                 // The delay runs as a coroutine on the manager, so it holds even after this
                 // collider turns off.
-                GameManager.Instance.OnboardingManager.InteractionCompleteAfter(true, m_WaitTime);
+                OnboardingManager.Instance.InteractionCompleteAfter(true, m_WaitTime);
                 break;
 
             case OnboardingInteractionType.STOP:
-                GameManager.Instance.OnboardingManager.InteractionComplete(false);
+                OnboardingManager.Instance.InteractionComplete(false);
                 break;
         }
     }

@@ -1,6 +1,7 @@
 using System.Collections.Generic;
 using UnityEngine;
 using System.Collections;
+using UnityEngine.SceneManagement;
 
 /// <summary>
 /// Steps through the ordered onboarding interaction objects, keeping the current index and status
@@ -34,7 +35,7 @@ public class OnboardingManager : MonoBehaviour {
     }
 
     private void Start() {
-        m_DBManager = GameManager.Instance.DBManager;
+        m_DBManager = GameSDK.Instance.DBManager;
         // Loads under the fixed key, not the per scene DBKey, so the progress is shared by all
         // scenes.
         m_CurrentOnboardingState = m_DBManager.GetPayload(ONBOARDING_STATE_KEY, GetEmptyPayload());
@@ -67,7 +68,7 @@ public class OnboardingManager : MonoBehaviour {
                 _PlayerNextStoppedOnboarding();
 
                 // If we don't have any, we activate till the next interaction.
-                if (!GameManager.Instance.OnboardingManager.CanPoint)
+                if (!OnboardingManager.Instance.CanPoint)
                     _PlayNextOnboarding();
             }
         }
@@ -138,17 +139,13 @@ public class OnboardingManager : MonoBehaviour {
     private void CloseArrow() {
         if (m_CurrentOnboardingState.InteractionStatus &&
             m_CurrentOnboardingState.InteractionNumber >= m_OnboardingInteractions.Length &&
-            GameManager.Instance.TutorialManager == null) {
+            OnboardingManager.Instance == null) {
 
             // Enable Upgrade Panel manually
-            GameManager
+            GameSDK
                 .Instance
                 .UpgradeManager
-                .RawLowcostEnablePanel(
-                    GameManager
-                        .Instance
-                        .GetPanelPurchaseCallback("PANEL_LEVEL_THREE")
-                );
+                .ShowPopup(UpgradeManager.PanelType.FARM, null);
         }
 
         m_OnboardingArrow.gameObject.SetActive(false);
@@ -188,7 +185,7 @@ public class OnboardingManager : MonoBehaviour {
     }
 
     private string DBKey() {
-        return $"{GameManager.Instance.LevelHandler.CurrentActiveScene}_OnboardState";
+        return $"{SceneManager.GetActiveScene().name}_OnboardState";
     }
     #endregion
 

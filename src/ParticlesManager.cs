@@ -2,8 +2,8 @@ using System.Collections.Generic;
 using UnityEngine;
 
 /// <summary>
-/// Config lists the VFX and offset for each particle kind; the lookup dictionary is never filled
-/// and spawning does nothing.
+/// Config lists the VFX and offset for each particle kind; spawning plays the kind's VFX at the
+/// position plus its offset.
 /// </summary>
 public class ParticlesManager : MonoBehaviour {
     public static ParticlesManager Instance;
@@ -19,11 +19,18 @@ public class ParticlesManager : MonoBehaviour {
     }
 
     private void Start() {
+        m_ParticlesToConfigDict = new Dictionary<Particles, Config>();
+        foreach (Config config in m_Configs) {
+            m_ParticlesToConfigDict.Add(config.ParticleName, config);
+        }
     }
     #endregion
 
     #region SPAWN METHODS :
     public void SpawnParticle(Particles particle, Vector3 position) {
+        Config config = m_ParticlesToConfigDict[particle];
+        config.ParticlesVFX.transform.position = position + config.Offset;
+        config.ParticlesVFX.Play();
     }
     #endregion
 

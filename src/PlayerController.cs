@@ -1,4 +1,5 @@
 using UnityEngine;
+using UnityEngine.AI;
 
 /// <summary>
 /// Scene-wide player that links movement, the current action, the animator and the carried stack.
@@ -28,6 +29,17 @@ public class PlayerController : IdleArcadePlayer
     [SerializeField]
     private Animator m_PlayerAnimator = null;
 
+    [SerializeField]
+    private NavMeshAgent m_Agent = null;
+
+    [SerializeField]
+    private IdleAnimationController m_IdleAnimationController = null;
+
+    /// <summary>
+    /// The body the first carried dropping is jointed to.
+    /// </summary>
+    public Rigidbody m_CentreOfMassRB;
+
 
     [Header("Player actions")]
     [SerializeField]
@@ -38,6 +50,8 @@ public class PlayerController : IdleArcadePlayer
     private IPlayerAction m_CurrentAction;
 
     private bool m_IsTouching = false;
+
+    private bool m_IsMoving = false;
 
     public bool CanMove = false;
 
@@ -53,15 +67,15 @@ public class PlayerController : IdleArcadePlayer
 
     private void Start()
     {
-        // Start relies on ProgressionManager and GameManager having their instances set during
-        // Awake.
+        // Start relies on GlobalManager and ProgresionUpgradesManager having their instances set
+        // during Awake.
         m_MovementHandler = GetComponent<MovementHandler>();
 
-        m_MovementHandler.m_MoveSpeed = ProgressionManager.Instance.GetValueForKey(ProgressionManager.KEY_PLAYER_MOVE_SPEED);
+        m_MovementHandler.m_MoveSpeed = GlobalManager.Instance.baseSprintSpeed + ProgresionUpgradesManager.Instance.GetRunningSpeedDelta();
 
         m_IdleAnimationController.StartIdleAnimation();
 
-        m_ProgressionTracker = GameManager.Instance.ProgressionTracker;
+        m_ProgressionTracker = ProgresionUpgradesManager.Instance.ProgressionTracker;
 
         // Later progression updates replace the move speed outright rather than adding the delta.
         m_ProgressionTracker.m_OnUpdatePlayerMoveSpeedDelegate += UpdatePlayerMoveSpeedBy;
@@ -69,6 +83,14 @@ public class PlayerController : IdleArcadePlayer
 
     private void Update()
     {
+        InputCheck();
+
+        // The current action is performed every frame; it decides itself how often it fires.
+        if (m_CurrentAction != null)
+        {
+            m_CurrentAction.PerformAction();
+        }
+
         // Speed is set from the agent's current velocity, so it follows what the agent already
         // does instead of the joystick.
         m_Agent.speed = m_MovementHandler.MovementMagnitude();
@@ -81,6 +103,23 @@ public class PlayerController : IdleArcadePlayer
 
     private void InputCheck()
     {
+        bool isTouching = m_MovementHandler.InputDirection() != Vector3.zero;
+
+        // A new touch lets the player move again after a full stack stopped it.
+        if (isTouching && !m_IsTouching)
+        {
+            CanMove = true;
+        }
+        m_IsTouching = isTouching;
+
+        if (CanMove)
+        {
+            MovePlayerAround();
+        }
+        else
+        {
+            SetPlayerIdle();
+        }
     }
 
     private void MovePlayerAround()
@@ -89,15 +128,21 @@ public class PlayerController : IdleArcadePlayer
         {
             m_IdleAnimationController.StartMoveAnimation();
 
+            m_MovementHandler.Move();
+            m_Agent.Move(m_MovementHandler.InputDirection().normalized * m_MovementHandler.m_MoveSpeed * Time.deltaTime);
+
+            m_IsMoving = true;
+            m_ProgressionTracker.StartedRunning();
+
             // Stacked items' agents are only switched on while a stack exists and input is
             // non-zero.
-            if (m_FertiliserStackManager.StackSoilHeapCounter > 0)
+            if (m_FertiliserStackManager.StackCounter > 0)
             {
-                if (m_FertiliserStackManager.ActiveStackSoilHeap.Count > 0)
+                if (m_FertiliserStackManager.m_ActiveStackBag.Count > 0)
                 {
-                    for (int i = 0; i < m_FertiliserStackManager.ActiveStackSoilHeap.Count; i++)
+                    for (int i = 0; i < m_FertiliserStackManager.m_ActiveStackBag.Count; i++)
                     {
-                        m_FertiliserStackManager.ActiveStackSoilHeap[i].m_Agent.enabled = true;
+                        m_FertiliserStackManager.m_ActiveStackBag[i].m_Agent.enabled = true;
                     }
                 }
             }
@@ -111,17 +156,38 @@ public class PlayerController : IdleArcadePlayer
 
     private void StopPlayerMovement()
     {
-        // Tests PoopStackCounter here, while MovePlayerAround tests StackSoilHeapCounter before
-        // acting on the same list.
-        if (m_FertiliserStackManager.PoopStackCounter > 0)
+        if (m_FertiliserStackManager.StackCounter > 0)
         {
-            if (m_FertiliserStackManager.ActiveStackSoilHeap.Count > 0)
+            if (m_FertiliserStackManager.m_ActiveStackBag.Count > 0)
             {
-                for (int i = 0; i < m_FertiliserStackManager.ActiveStackSoilHeap.Count; i++)
+                for (int i = 0; i < m_FertiliserStackManager.m_ActiveStackBag.Count; i++)
                 {
-                    m_FertiliserStackManager.ActiveStackSoilHeap[i].m_Agent.enabled = false;
+                    m_FertiliserStackManager.m_ActiveStackBag[i].m_Agent.enabled = false;
                 }
             }
+        }
+    }
+
+    /// <summary>
+    /// Runs every frame without input; the running time is saved once, when the player stops.
+    /// </summary>
+    private void SetPlayerIdle()
+    {
+        m_IdleAnimationController.StartIdleAnimation();
+        StopPlayerMovement();
+
+        if (m_IsMoving)
+        {
+            m_IsMoving = false;
+            m_ProgressionTracker.StoppedRunning();
+        }
+    }
+
+    private void EndPlayerAction()
+    {
+        if (m_CurrentAction != null)
+        {
+            m_CurrentAction.EndAction();
         }
     }
 
@@ -134,6 +200,9 @@ public class PlayerController : IdleArcadePlayer
                 break;
         }
 
+        // StopPlayerAction switches the action's object off, so it is switched back on here.
+        m_CurrentAction.gameObject.SetActive(true);
+
         // Throws if an unlisted action type leaves m_CurrentAction null.
         m_CurrentAction.PerformAction();
     }
@@ -144,5 +213,6 @@ public class PlayerController : IdleArcadePlayer
         // state.
         m_PlayerAnimator.SetBool("m_ActionState", false);
         m_ChoppingPlayerAction.gameObject.SetActive(false);
+        m_CurrentAction = null;
     }
 }

@@ -15,6 +15,8 @@ public class PlayerStackManager : MonoBehaviour
 
     public const string KEY_MAX_POOPSTACK_CAPACITY = "KEY_MAX_POOPSTACK_CAPACITY";
 
+    private const string HANDS_OUT_ANIMATION_NAME = "m_HandsOut";
+
     [SerializeField]
     private Transform m_PoopHolderParent = null;
 
@@ -54,7 +56,7 @@ public class PlayerStackManager : MonoBehaviour
 
     private void Start()
     {
-        m_ProgressionTracker = GameManager.Instance.ProgressionTracker;
+        m_ProgressionTracker = ProgresionUpgradesManager.Instance.ProgressionTracker;
 
         m_ProgressionTracker.m_OnUpdateStackCapacityDelegate += UpdateMaxStackCapacityBy;
     }
@@ -73,6 +75,8 @@ public class PlayerStackManager : MonoBehaviour
             m_StackCounter++;
             CheckForTutorial();
             poop.IsOnDeck = true;
+            poop.MovePoopInStack();
+            m_ProgressionTracker.StartedStacking();
             Vector3 moveLocation = m_PoopHolderParent.position + GetNextStackLocation();
             AnimatePoopToStack(poop, moveLocation);
             poop.m_ObjectTransform.SetParent(m_PoopHolderParent);
@@ -118,10 +122,62 @@ public class PlayerStackManager : MonoBehaviour
 
     public void RemovePoopFromStack(IPoop poop)
     {
+        m_ActiveStackPoop.Remove(poop);
+        m_StackCounter--;
+        poop.m_ObjectTransform.SetParent(null);
+
+        HasReachedMaxLimit = false;
+        SetMaxTextStatus(false);
+
+        if (m_StackCounter == 0)
+        {
+            m_ProgressionTracker.StoppedStacking();
+        }
     }
 
     public void ClearStack()
     {
+        m_ActiveStackPoop.Clear();
+        m_StackCounter = 0;
+
+        HasReachedMaxLimit = false;
+        SetMaxTextStatus(false);
+        m_ProgressionTracker.StoppedStacking();
+    }
+
+    /// <summary>
+    /// A copy, so a caller can go through it while items are removed from the stack.
+    /// </summary>
+    public List<IPoop> GetPoopStack()
+    {
+        return new List<IPoop>(m_ActiveStackPoop);
+    }
+
+    public bool HasPoopInStack()
+    {
+        return m_ActiveStackPoop.Count > 0;
+    }
+
+    /// <summary>
+    /// The player turns to the zone being paid and holds the stack out to it.
+    /// </summary>
+    public void SetPaymentTargetPosition(Vector3 targetPosition)
+    {
+        Transform player = PlayerController.Instance.transform;
+        player.LookAt(new Vector3(targetPosition.x, player.position.y, targetPosition.z));
+        PlayerController.Instance.PlayerAnimator.SetBool(HANDS_OUT_ANIMATION_NAME, true);
+        SetHandsOutAnimation();
+    }
+
+    /// <summary>
+    /// Removes the oldest items first, in the order they were stacked.
+    /// </summary>
+    public void RemovePoopInStack(int count)
+    {
+        for (int i = 0; i < count; i++)
+        {
+            RemovePoopFromStack(m_ActiveStackPoop[0]);
+        }
     }
 
     private void AddFixedJointsInStack(IPoop poop)
@@ -144,5 +200,6 @@ public class PlayerStackManager : MonoBehaviour
 
     private void ResetHandsOutAnimation()
     {
+        PlayerController.Instance.PlayerAnimator.SetBool(HANDS_OUT_ANIMATION_NAME, false);
     }
 }

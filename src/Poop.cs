@@ -1,4 +1,3 @@
-using PathologicalGames;
 using UnityEngine;
 
 public class Poop : IPoop
@@ -13,7 +12,7 @@ public class Poop : IPoop
 
 	public override bool AvailableForPickup()
 	{
-		return true;
+		return m_IsAvailable;
 	}
 
 	public override Rigidbody PoopRB()
@@ -22,16 +21,47 @@ public class Poop : IPoop
 		return null;
 	}
 
+	public override Transform GetPoopTransformForThrowToVehicle
+	{
+		get { return m_ObjectTransform; }
+	}
+
+	public PoopType PoopType;
+
 	private void Start()
 	{
+		m_ObjectTransform = transform;
+		m_Collider = GetComponent<Collider>();
 	}
 
 	public override void ShootPoopOut (Vector3 poopDirection)
 	{
+		m_PoopRB.isKinematic = false;
+		m_PoopRB.AddForce(poopDirection * m_PoopForce, ForceMode.Impulse);
 	}
 
+	/// <summary>
+	/// A stacked dropping rides on its joint and can't be picked up again.
+	/// </summary>
 	public override void MovePoopInStack()
 	{
+		m_IsAvailable = false;
+		m_PoopRB.isKinematic = true;
+	}
+
+	public override void InitializePoop(Animator animalAnimator)
+	{
+		m_AnimalAnimator = animalAnimator;
+	}
+
+	public override void ShootPooAfterEating(Transform poopingPosition, Currencies foodCurrency)
+	{
+		m_AnimalAnimator.SetTrigger("Poop");
+
+		Poop poop = Instantiate(this, poopingPosition.position, poopingPosition.rotation);
+		// The food currencies follow COINS in the order of the poop types.
+		poop.PoopType = (PoopType) ((int) foodCurrency - 1);
+		poop.ShootPoopOut(poopingPosition.forward);
 	}
 
 
@@ -49,4 +79,6 @@ public class Poop : IPoop
 	private bool m_IsAvailable = true;
 
 	private Collider m_Collider;
+
+	private Animator m_AnimalAnimator;
 }

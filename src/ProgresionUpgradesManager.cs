@@ -1,4 +1,5 @@
 using DG.Tweening;
+using MoreMountains.NiceVibrations;
 using TMPro;
 using UnityEngine;
 using UnityEngine.UI;
@@ -151,7 +152,7 @@ public class ProgresionUpgradesManager : MonoBehaviour
         m_UpgradeLevel_Running = PlayerPrefs.GetInt(KEY_UPGRADE_LEVEL_SPRINTSPEED, 0);
 
         // Example: base 5, delta 0.05 and level 3 give 5 + 3 * 0.05 = 5.15.
-        float endValue = ProgressionTracker.baseSprintSpeed + m_UpgradeLevel_Running * m_RunningUpgradeDelta;
+        float endValue = GlobalManager.Instance.baseSprintSpeed + m_UpgradeLevel_Running * m_RunningUpgradeDelta;
 
         // At the cap this goes through _HandleUpgrade, which only raises the already-maxed event
         // and sound, so the slider is left where it is.
@@ -172,7 +173,7 @@ public class ProgresionUpgradesManager : MonoBehaviour
     {
         m_UpgradeLevel_Stacking = PlayerPrefs.GetInt(KEY_UPGRADE_LEVEL_STACKING, 0);
 
-        int endValue = ProgressionTracker.baseStackCapacity + m_UpgradeLevel_Stacking * m_StackingCapacityDelta;
+        int endValue = GlobalManager.Instance.baseStackCapacity + m_UpgradeLevel_Stacking * m_StackingCapacityDelta;
 
         if (m_UpgradeLevel_Stacking >= GlobalManager.Instance.MAX_LEVEL_STACKING)
         {
@@ -349,7 +350,7 @@ public class ProgresionUpgradesManager : MonoBehaviour
                     EventManager.TriggerEvent(Events.SHOP_UPGRADE_RUNNING);
 
                     AudioManager.Instance?.PlayAudioById(20, AudioManager.BUS_SHOP_CUE);
-                    Haptics.I.PLAY_PRESET_HEAVY_IMPACT();
+                    HapticManager.Instance.PlayHaptic(HapticTypes.HeavyImpact);
                 }
                 else
                 {
@@ -387,7 +388,7 @@ public class ProgresionUpgradesManager : MonoBehaviour
                     EventManager.TriggerEvent(Events.SHOP_UPGRADE_STACKING);
 
                     AudioManager.Instance?.PlayAudioById(20, AudioManager.BUS_SHOP_CUE);
-                    Haptics.I.PLAY_PRESET_HEAVY_IMPACT();
+                    HapticManager.Instance.PlayHaptic(HapticTypes.HeavyImpact);
 
                 }
                 else

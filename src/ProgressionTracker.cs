@@ -21,6 +21,39 @@ public class ProgressionTracker : MonoBehaviour
 
     private ProgresionUpgradesManager m_ProgresionUpgradesManager;
 
+    private bool m_HasHandedStackCapacity;
+
+    public delegate void OnUpdatePlayerMoveSpeedDelegate(float moveSpeed);
+    public delegate void OnUpdateStackCapacityDelegate(int stackCapacity);
+
+    /// <summary>
+    /// Carry the new move speed and stack capacity after an upgrade is bought.
+    /// </summary>
+    public OnUpdatePlayerMoveSpeedDelegate m_OnUpdatePlayerMoveSpeedDelegate;
+    public OnUpdateStackCapacityDelegate m_OnUpdateStackCapacityDelegate;
+
+    private void OnEnable()
+    {
+        EventManager.StartListening(Events.SHOP_UPGRADE_RUNNING, UpdatePlayerMoveSpeed);
+        EventManager.StartListening(Events.SHOP_UPGRADE_STACKING, UpdateStackCapacity);
+    }
+
+    private void OnDisable()
+    {
+        EventManager.StopListening(Events.SHOP_UPGRADE_RUNNING, UpdatePlayerMoveSpeed);
+        EventManager.StopListening(Events.SHOP_UPGRADE_STACKING, UpdateStackCapacity);
+    }
+
+    private void UpdatePlayerMoveSpeed()
+    {
+        m_OnUpdatePlayerMoveSpeedDelegate?.Invoke(GlobalManager.Instance.baseSprintSpeed + ProgresionUpgradesManager.Instance.GetRunningSpeedDelta());
+    }
+
+    private void UpdateStackCapacity()
+    {
+        m_OnUpdateStackCapacityDelegate?.Invoke(GlobalManager.Instance.baseStackCapacity + ProgresionUpgradesManager.Instance.GetStackingCapacityDelta());
+    }
+
     /// <summary>
     /// Reading the manager's deltas here relies on its Start having already loaded the levels;
     /// before that both deltas are 0 and the sliders start flat.
@@ -56,6 +89,14 @@ public class ProgressionTracker : MonoBehaviour
 
     private void Update()
     {
+        // The first capacity is handed on in the first frame, when every Start, and so every
+        // subscription and the loaded upgrade levels, is done.
+        if (!m_HasHandedStackCapacity)
+        {
+            m_HasHandedStackCapacity = true;
+            UpdateStackCapacity();
+        }
+
         CheckRun();
         CheckStack();
     }

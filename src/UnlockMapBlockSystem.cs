@@ -80,9 +80,9 @@ public class UnlockMapBlockSystem : MonoBehaviour
 		}
 		else
 		{
-			// This branch runs every frame while reduction is active and the cost is 0, so Unlock
-			// repeats until a stop.
+			// Reduction stops here, so the block unlocks once.
 			PlayerDataManager.PlayerData.UnlockableBlocksCost.Remove(m_BaseMap.UniqueId());
+			m_StartCoinReduction = false;
 			m_BaseMap.Unlock();
 		}
 		 

@@ -11,18 +11,30 @@ public class UpgradeItemUI : MonoBehaviour
 
     private void Start()
     {
+        m_UpgradeManager = GameSDK.Instance.UpgradeManager;
+        m_CurrencyManager = GameSDK.Instance.CurrencyManager;
+
+        CoinButton.onClick.AddListener(HandleUpgradeBtnClick);
+        UpdateUI();
     }
 
     public void HandleUpgradeBtnClick()
     {
+        PanelManager.HandleUpgrade(Upgradable);
+        UpdateUI();
     }
 
     private void UpdateUI()
     {
+        float cost = m_UpgradeManager.GetCostOfUpgradeFor(Upgradable);
+
+        ItemLevelPlaceholder.text = $"LVL {m_UpgradeManager.GetCurrentLevelForUpgradable(Upgradable)}";
+        CoinTextPlaceholder.text = cost < 0f ? "MAX" : cost.ToString();
     }
 
     public void SetButtonStatus(bool status)
     {
+        CoinButton.interactable = status;
     }
 
     public Image IconPlaceholder;

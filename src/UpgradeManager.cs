@@ -25,21 +25,26 @@ public class UpgradeManager : MonoBehaviour
 
     private DBManager m_DBManager;
 
+    /// <summary>
+    /// Key of the saved levels; DBManager's dump reads them under it.
+    /// </summary>
+    private const string UPGRADE_STATE_KEY = "UPGRADE";
+
     public UpgradeData.Config ConfigForUpgradable(Upgradable upgradable)
     {
-        return null;
+        return m_UpgradableToConfig[upgradable];
     }
 
     public UpgradeManager.Payload PayloadForUpgradable(Upgradable upgradable)
     {
-        return null;
+        return m_UpgradableToPayload[upgradable];
     }
 
     public UpgradePanelManager FarmUpgradesPanel
     {
         get
         {
-            return default(UpgradePanelManager);
+            return m_FarmsPanel;
         }
     }
 
@@ -47,20 +52,50 @@ public class UpgradeManager : MonoBehaviour
     {
         get
         {
-            return default(UpgradePanelManager);
+            return m_HelpersPanel;
         }
     }
 
     public void Init()
     {
+        m_DBManager = GameSDK.Instance.DBManager;
+
+        m_UpgradableToConfig = new Dictionary<Upgradable, UpgradeData.Config>();
+        foreach (UpgradeData.Config config in m_UpgradeData.UpgradeConfigs)
+        {
+            m_UpgradableToConfig.Add(config.Upgradable, config);
+        }
+
+        _RestoreUpgradables();
     }
 
+    /// <summary>
+    /// Every configured upgradable gets its saved level, or level 0 if none was saved.
+    /// </summary>
     private void _RestoreUpgradables()
     {
+        Dictionary<Upgradable, UpgradeManager.Payload> savedPayloads = m_DBManager.GetPayload(UPGRADE_STATE_KEY, new Dictionary<Upgradable, UpgradeManager.Payload>());
+
+        m_UpgradableToPayload = new Dictionary<Upgradable, UpgradeManager.Payload>();
+        foreach (Upgradable upgradable in m_UpgradableToConfig.Keys)
+        {
+            m_UpgradableToPayload[upgradable] = savedPayloads.TryGetValue(upgradable, out UpgradeManager.Payload payload)
+                                                    ? payload
+                                                    : GetDefaultPayload();
+        }
     }
 
+    /// <summary>
+    /// Raises the level by one, up to MaxUpgradeLevel, and saves every level.
+    /// </summary>
     public void IncrementUpgradableLevel(Upgradable upgradable)
     {
+        int currentLevel = GetCurrentLevelForUpgradable(upgradable);
+        if (currentLevel >= ConfigForUpgradable(upgradable).MaxUpgradeLevel)
+            return;
+
+        m_UpgradableToPayload[upgradable] = GetNewPayloadWithLevel(currentLevel + 1);
+        m_DBManager.SetPayload(UPGRADE_STATE_KEY, m_UpgradableToPayload);
     }
 
     /// <summary>
@@ -69,35 +104,58 @@ public class UpgradeManager : MonoBehaviour
     /// </summary>
     public UpgradeManager.Payload GetCurrentPayloadOfUpgradable(Upgradable upgradable)
     {
-        return default(UpgradeManager.Payload);
+        return PayloadForUpgradable(upgradable);
     }
 
     public int GetCurrentLevelForUpgradable(Upgradable upgradable)
     {
-        return 0;
+        return PayloadForUpgradable(upgradable).CurrentLevel;
     }
 
+    /// <summary>
+    /// Prices the next level: StartingCost grown by the config's function, so level 0 costs
+    /// StartingCost. Returns 0 for an item without cost and -1 at the max level.
+    /// </summary>
     public float GetCostOfUpgradeFor(Upgradable upgradable)
     {
-        return 0f;
+        UpgradeData.Config config = ConfigForUpgradable(upgradable);
+        int currentLevel = GetCurrentLevelForUpgradable(upgradable);
+
+        if (currentLevel >= config.MaxUpgradeLevel)
+            return -1f;
+
+        if (!config.HasCost)
+            return 0f;
+
+        if (config.GrowthFunction == GrowthFunction.Linear)
+            return CostFunctions.LinearCost(config.StartingCost, currentLevel, config.LinearRate);
+
+        return Mathf.Round(CostFunctions.ExponentialCost(config.StartingCost, currentLevel + 1, config.GrowthRate));
     }
 
     public void ShowPopup(UpgradeManager.PanelType type, GameObject cam)
     {
+        PanelOfType(type).ShowPopup(cam);
     }
 
     public void HidePopup(UpgradeManager.PanelType type)
     {
+        PanelOfType(type).HidePopup();
+    }
+
+    private UpgradePanelManager PanelOfType(UpgradeManager.PanelType type)
+    {
+        return type == UpgradeManager.PanelType.FARM ? m_FarmsPanel : m_HelpersPanel;
     }
 
     private UpgradeManager.Payload GetDefaultPayload()
     {
-        return default(UpgradeManager.Payload);
+        return GetNewPayloadWithLevel(0);
     }
 
     private UpgradeManager.Payload GetNewPayloadWithLevel(int level)
     {
-        return default(UpgradeManager.Payload);
+        return new UpgradeManager.Payload() { CurrentLevel = level };
     }
 
     /// <summary>

@@ -16,13 +16,11 @@ public class UpgradeZone : IZone
 
 	public override void BeginZoneInteraction ()
 	{
-		m_UpgradeManager.OpenPanel (m_PanelType, OnCompletePanelActions);
+		m_UpgradeManager.ShowPopup (m_PanelType, m_Vcam);
 	}
 
 	public override void EndZoneInteraction ()
 	{
-		// The statistic panel closes after the main panel, through its own delayed call.
-		m_UpgradeManager.ClosePanel ();
-		m_UpgradeManager.CloseStatisticPanelWithDelay ();
+		m_UpgradeManager.HidePopup (m_PanelType);
 	}
 }

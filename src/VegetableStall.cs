@@ -235,10 +235,12 @@ public class VegetableStall : IVegetableStall {
 
     public override void BeginZoneInteraction()
     {
+        StartGivingVegetables();
     }
 
     public override void EndZoneInteraction()
     {
+        StopGivingVegetables();
     }
 
    

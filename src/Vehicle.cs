@@ -22,15 +22,14 @@ public class Vehicle : IVehicle
     [SerializeField] VehicleManager m_VehicleManager;
     [SerializeField] Transform[] m_CoinArrangements;
     /// <summary>
-    /// Counts coin slots across every bag and is never reset here, so m_CoinArrangements must be
-    /// long enough for all coins paid out.
+    /// Counts coin slots across every bag of one load and is reset when the truck leaves, so
+    /// m_CoinArrangements must be long enough for the coins of a full load.
     /// </summary>
     public int m_CoinArrangementCounter;
     int m_UpgradeLevel;
     int m_MaxLoadingCapacity;
     /// <summary>
-    /// Never assigned here, so it keeps its default of zero unless set elsewhere, and each bag then
-    /// spawns no coins.
+    /// Coins each loaded bag pays, one more for each truck upgrade; set with the level.
     /// </summary>
     int m_CoinsToGiveAsReward;
     int m_ArrangementCounter;
@@ -62,34 +61,44 @@ public class Vehicle : IVehicle
 
         CreatePoolOfCoins();
 
-        m_CurrencyManager = new CurrencyManager();
-        m_CurrencyManager.Setup();
+        m_CurrencyManager = GameSDK.Instance.CurrencyManager;
+
+        GetUpgrades.Instance.OnVehicleUpgradeEvent += GetUpgrades_OnVehicleUpgrade;
     }
 
     void OnEnable()
     {
-        LevelCutscene.OnCutsceneCompleted += LevelCutscene_OnCutsceneCompleted;
-        LevelDetails.OnVehicleRewardFinished += LevelDetails_OnVehicleRewardFinished;
+        VehicleLoader.OnBagsLoadedInCar += VehicleLoader_OnBagsLoadedInCar;
+        CoinPickup.OnCoinPickedUpEvent += CoinPickup_OnCoinPickedUp;
 
         m_VehicleLoader.OnLoading += _CarArrivedAtLoader;
     }
 
     void OnDisable()
     {
-        LevelCutscene.OnCutsceneCompleted -= LevelCutscene_OnCutsceneCompleted;
-        LevelDetails.OnVehicleRewardFinished -= LevelDetails_OnVehicleRewardFinished;
+        VehicleLoader.OnBagsLoadedInCar -= VehicleLoader_OnBagsLoadedInCar;
+        CoinPickup.OnCoinPickedUpEvent -= CoinPickup_OnCoinPickedUp;
+        GetUpgrades.Instance.OnVehicleUpgradeEvent -= GetUpgrades_OnVehicleUpgrade;
 
         m_VehicleLoader.OnLoading -= _CarArrivedAtLoader;
     }
 
+    /// <summary>
+    /// The truck leaves full, so the next load lays its coins out from the first place again.
+    /// </summary>
+    void VehicleLoader_OnBagsLoadedInCar()
+    {
+        m_CoinArrangementCounter = 0;
+    }
+
     void CoinPickup_OnCoinPickedUp()
     {
-        m_CurrencyManager.UpdateVehicleCoinsInHand(1);
+        m_CurrencyManager.IncrementCurrencyCountBy(Currencies.COINS, 1);
     }
 
     void GetUpgrades_OnVehicleUpgrade()
     {
-
+        CheckVehicleLevel();
     }
 
     public override void CheckVehicleLevel()
@@ -103,6 +112,7 @@ public class Vehicle : IVehicle
         m_UpgradeLevel = Mathf.Clamp(m_UpgradeLevel, 0, 1);
 
         m_MaxLoadingCapacity = (m_UpgradeLevel + 1) * 10;
+        m_CoinsToGiveAsReward = m_UpgradeLevel + 1;
 
         UpgradeVehicle();
     }
@@ -120,7 +130,7 @@ public class Vehicle : IVehicle
     void CarGoToCityIfMaxBags()
     {
         // Audio pitch follows the bag count, rising as the vehicle fills.
-        SoundHolder.instance.GetSound(Themes.InGame).CaptureAudioSource.Set_Pitch(m_BagsInCar.Count);
+        AudioManager.Instance.SetBusPitch(AudioManager.BUS_THEME, m_BagsInCar.Count);
 
         if (m_BagsInCar.Count >= m_MaxLoadingCapacity)
         {
@@ -139,6 +149,7 @@ public class Vehicle : IVehicle
         Transform placeHolder = m_BagParent.GetChild(m_ArrangementCounter).transform;
 
         m_BagsInCar.Add(bag.gameObject);
+        m_VehicleManager.IncrementBagLoadedText(m_BagsInCar.Count, m_MaxLoadingCapacity);
         AnimateBagToCar(Bag, placeHolder);
     }
 
@@ -183,7 +194,7 @@ public class Vehicle : IVehicle
             coin.transform.localRotation = Quaternion.identity;
 
             coin.gameObject.SetActive(true);
-            coin.MoveToPosition(m_CoinArrangements[m_CoinArrangementCounter]);
+            coin.MoveCoinToArrangement(m_CoinArrangements[m_CoinArrangementCounter]);
 
             m_CoinArrangementCounter++;
         }
@@ -203,8 +214,7 @@ public class Vehicle : IVehicle
 
     void CreatePoolOfCoins()
     {
-        // The pool is never refilled here, so after 30 coins GetCoinFromPool indexes -1 and
-        // throws.
+        // GetCoinFromPool makes another 30 once these are used up.
         int coinPoolCount = 30;
 
         m_CoinPoolList = new List<CoinPickup>();
@@ -213,7 +223,7 @@ public class Vehicle : IVehicle
         {
             CoinPickup coin = Instantiate(m_CoinPrefab, m_PoolParent);
 
-            coin.SetCurrencyType(Currencies.Coin);
+            coin.SetCurrencyType(Currencies.COINS);
 
             coin.gameObject.SetActive(false);
 
@@ -223,6 +233,9 @@ public class Vehicle : IVehicle
 
     CoinPickup GetCoinFromPool()
     {
+        if (m_CoinPoolList.Count == 0)
+            CreatePoolOfCoins();
+
         int lastIndex = m_CoinPoolList.Count - 1;
 
         CoinPickup theCoin = m_CoinPoolList[lastIndex];

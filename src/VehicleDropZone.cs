@@ -20,20 +20,25 @@ public class VehicleDropZone : IZone
 	{
 	}
 
+	/// <summary>
+	/// Only a truck waiting at the loader takes bags.
+	/// </summary>
 	void MoveAllBagsToCar ()
 	{
+		if (m_VehicleManager.CanLoadBags && m_FertiliserStackManager.HasFertiliserInStack ()) {
+			StartCoroutine (InternalLoadBags (new List<FertiliserBag> (m_FertiliserStackManager.m_ActiveStackBag)));
+		}
 	}
 
 	/// <summary>
-	/// Only moves to ReadyForComplete while Playing, so a second empty check does not change a
-	/// later state.
+	/// Only moves to SUCCESS while PLAYING, so a second empty check does not change a later state.
 	/// </summary>
 	void CheckForBags ()
 	{
 		if (!m_FertiliserStackManager.HasFertiliserInStack ()) {
-			var levelManager = FindObjectOfType<LevelManager>();
-			if (levelManager.GetCurrentGameState() == GameState.Playing) {
-				levelManager.ChangeGameState(GameState.ReadyForComplete);
+			if (GameManager.Instance.m_GameState == GameManager.GameState.PLAYING) {
+				GameManager.Instance.m_GameState = GameManager.GameState.SUCCESS;
+				GameManager.Instance.LevelCompleteCall();
 			}
 		}
 	}
@@ -51,7 +56,8 @@ public class VehicleDropZone : IZone
 	{
 		// Called once before the loop so bags stop following the player while they are loaded.
 		m_FertiliserStackManager.UnsetBagToPlayerSwitchControl();
-		for (int i = 0; i < bagList.Count; i++) {
+		// A truck that fills up leaves, and the bags left over stay with the player.
+		for (int i = 0; i < bagList.Count && m_VehicleManager.CanLoadBags; i++) {
 			MoveBagInCar (bagList[i]);
 			m_FertiliserStackManager.RemoveFertiliser(1);
 			// Bags leave at 1/40 s intervals, and a 2 s pause follows before the empty check.
@@ -63,5 +69,6 @@ public class VehicleDropZone : IZone
 
 	void MoveBagInCar (FertiliserBag bag)
 	{
+		m_VehicleManager.Vehicle.MoveBagInArrangement (bag);
 	}
 }

@@ -6,6 +6,8 @@ public class VehicleLoader : MonoBehaviour
 {
     public delegate void OnBagsLoadedInCarDelegate();
 
+    public delegate void OnLoadingDelegate();
+
     /// <summary>
     /// Assigned in the Inspector. Unity keeps this reference because the field is serialized.
     /// </summary>
@@ -23,34 +25,55 @@ public class VehicleLoader : MonoBehaviour
     /// </summary>
     public static OnBagsLoadedInCarDelegate OnBagsLoadedInCar;
 
+    /// <summary>
+    /// Raised when the truck is called to load, before it comes.
+    /// </summary>
+    public OnLoadingDelegate OnLoading;
+
     private void OnEnable()
     {
-        
+        m_BagsInLoader = new List<FertiliserBag>();
+        FertiliserManager.OnBagReady += FertiliserManager_OnBagCreated;
     }
 
     private void OnDisable()
     {
-        
+        FertiliserManager.OnBagReady -= FertiliserManager_OnBagCreated;
     }
 
     private void FertiliserManager_OnBagCreated(FertiliserBag bag)
     {
-        
+        AddBagToLoader(bag);
     }
 
     private void CheckLoaderCount()
     {
-        
+        if (m_BagsInLoader.Count > 0)
+        {
+            CallCarToLoadBags();
+        }
     }
 
     private void CallCarToLoadBags()
     {
-        
+        OnLoading?.Invoke();
+        m_VehicleManager.CallCarToLoaderIfBagsAvailable();
     }
 
     public void AddBagToLoader(FertiliserBag bag)
     {
-        
+        m_BagsInLoader.Add(bag);
+        CheckLoaderCount();
+    }
+
+    /// <summary>
+    /// The full truck leaves with its bags; the loader starts counting again.
+    /// </summary>
+    public void GoToCity()
+    {
+        ClearBagsFromLoader();
+        OnBagsLoadedInCar?.Invoke();
+        m_VehicleManager.BagsLoaded();
     }
 
     public void LoadBagsToCar()
@@ -60,7 +83,7 @@ public class VehicleLoader : MonoBehaviour
 
     private void ClearBagsFromLoader()
     {
-        
+        m_BagsInLoader.Clear();
     }
 
     private IEnumerator InternalLoadBags(List<FertiliserBag> bagList)

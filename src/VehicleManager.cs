@@ -44,79 +44,119 @@ public class VehicleManager : MonoBehaviour
 
     private void Start()
     {
-        
+        RemoveBagLoadedText();
+        DisableReturnTimer();
     }
 
+    /// <summary>
+    /// Brings the truck to the loader, unless it is already there or away in the city.
+    /// </summary>
     public void CallCarToLoaderIfBagsAvailable()
     {
-        
+        if (m_IsGoneToCity || m_CarCheckStatus)
+            return;
+
+        m_CarCheckStatus = true;
+        ReturnToLoad();
     }
 
     public void IncrementBagLoadedText(int loadedBag, int maxCapacity)
     {
-        
+        m_VehicleCapacityText.text = $"{loadedBag}/{maxCapacity}";
     }
 
     private void RemoveBagLoadedText()
     {
-        
+        m_LoadedBagTextHolder.SetActive(false);
     }
 
     private void EnableLoadedBagsText()
     {
-        
+        m_LoadedBagTextHolder.SetActive(true);
     }
 
     private void ReturnToLoad()
     {
-        
+        m_IsGoneToCity = false;
+        DisableReturnTimer();
+
+        m_Vehicle.VehicleAnimator().SetTrigger("ReturnToLoader");
+        m_Vehicle.IsAvailable = true;
+        CanLoadBags = true;
+        EnableLoadedBagsText();
     }
 
     /// <summary>
-    /// Iterator methods like this only run when passed to StartCoroutine.
+    /// Iterator methods like this only run when passed to StartCoroutine or yielded from one.
     /// </summary>
     private IEnumerator WaitBeforeReturning()
     {
-        yield return null;
+        // The truck drives out of sight before the countdown starts.
+        yield return new WaitForSeconds(1f);
     }
 
     public void BagsLoaded()
     {
-        
+        StartCoroutine(SendVehicleToCity());
     }
 
     private IEnumerator SendVehicleToCity()
     {
-        yield return null;
+        CanLoadBags = false;
+        m_Vehicle.IsAvailable = false;
+        m_IsGoneToCity = true;
+        RemoveBagLoadedText();
+        m_Vehicle.VehicleAnimator().SetTrigger("GoToCity");
+
+        yield return WaitBeforeReturning();
+
+        EnableReturnTimer();
+        yield return WaitForVehicleReturn();
+        ReturnToLoad();
     }
 
     private void EnableReturnTimer()
     {
-        
+        m_TimeRemainingToReturn = m_Vehicle.VehicleWaitTime();
+        DisplayTime(m_TimeRemainingToReturn);
+        m_TimeDisplayHolder.SetActive(true);
+        AnimateTimeDisplayTimer();
     }
 
     private void DisableReturnTimer()
     {
-        
+        m_TimeDisplayHolder.SetActive(false);
     }
 
     private void AnimateTimeDisplayTimer()
     {
-        
+        Transform timer = m_TimeDisplayHolder.transform;
+        Vector3 initialScale = timer.localScale;
+        timer.localScale = Vector3.zero;
+        timer.DOScale(initialScale, 0.3f).SetEase(Ease.OutBack);
     }
 
     private IEnumerator WaitForVehicleReturn()
     {
-        yield return null;
+        yield return new WaitForSeconds(m_Vehicle.VehicleWaitTime());
     }
 
     private void Update()
     {
-        
+        if (m_IsGoneToCity && m_TimeRemainingToReturn > 0f)
+        {
+            m_TimeRemainingToReturn = Mathf.Max(0f, m_TimeRemainingToReturn - Time.deltaTime);
+            DisplayTime(m_TimeRemainingToReturn);
+        }
     }
 
+    /// <summary>
+    /// Shows the seconds as mm:ss, e.g. 75.4 as 01:15.
+    /// </summary>
     private void DisplayTime(float timeToDisplay)
     {
-        
+        int minutes = Mathf.FloorToInt(timeToDisplay / 60f);
+        int seconds = Mathf.FloorToInt(timeToDisplay % 60f);
+        m_TimeDisplayText.text = string.Format("{0:00}:{1:00}", minutes, seconds);
     }
 }

@@ -6,14 +6,19 @@ namespace FlatKit
     {
         private void Start()
         {
+            initOffset = targetMaterial.mainTextureOffset;
+            offset = initOffset;
         }
 
         private void OnDisable()
         {
+            targetMaterial.mainTextureOffset = initOffset;
         }
 
         private void Update()
         {
+            offset += new Vector2(speedX, speedY) * Time.deltaTime;
+            targetMaterial.mainTextureOffset = offset;
         }
 
         /// <summary>

@@ -1,0 +1,6 @@
+using UnityEngine;
+
+public class InGameCanvas : MonoBehaviour
+{
+    public MarkerArrow m_MarkerArrow;
+}

@@ -1,0 +1,5 @@
+public enum TutorialStage
+{
+        CHOP_COMPLETE,
+        POOP_STACKED
+}

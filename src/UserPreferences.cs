@@ -1,0 +1,7 @@
+using System;
+
+[Serializable]
+public class UserPreferences
+{
+    public bool IsVibration = true;
+}

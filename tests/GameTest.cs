@@ -1,0 +1,43 @@
+using System;
+using System.IO;
+using MoreMountains.NiceVibrations;
+using UnityEngine;
+using Xunit;
+
+[assembly: CollectionBehavior(DisableTestParallelization = true)]
+
+/// <summary>
+/// Each test plays in its own save folder, from a first launch of the example's scene.
+/// </summary>
+public abstract class GameTest : IDisposable
+{
+    protected GameScene Scene;
+
+    protected GameTest()
+    {
+        EngineHost.EchoLog = false;
+        EngineHost.DataPath = Path.Combine(Path.GetTempPath(), "idle-farm-test-" + Guid.NewGuid().ToString("N"));
+        MMVibrationManager.Played.Clear();
+        Scene = Host.Start();
+    }
+
+    /// <summary>
+    /// Closes the game and starts it again on the same save.
+    /// </summary>
+    protected void Restart()
+    {
+        Host.Stop();
+        Scene = Host.Start();
+    }
+
+    public void Dispose()
+    {
+        Assert.DoesNotContain(EngineHost.Log, line => line.StartsWith("EXCEPTION") || line.StartsWith("ERROR"));
+        EngineHost.Reset();
+        Directory.Delete(EngineHost.DataPath, true);
+    }
+
+    protected static CurrencyManager Currency => GameSDK.Instance.CurrencyManager;
+
+    protected static int Coins => Currency.GetCurrencyCount(Currencies.COINS);
+}
