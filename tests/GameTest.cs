@@ -41,3 +41,10 @@ public abstract class GameTest : IDisposable
 
     protected static int Coins => Currency.GetCurrencyCount(Currencies.COINS);
 }
+
+public class Vector3Comparer : System.Collections.Generic.IEqualityComparer<Vector3>
+{
+    public bool Equals(Vector3 a, Vector3 b) => Vector3.Distance(a, b) < 0.01f;
+
+    public int GetHashCode(Vector3 v) => 0;
+}

@@ -27,3 +27,80 @@ public class StartAndMoveTests : GameTest
         Assert.Equal(GameManager.GameState.IDLE, GameManager.Instance.m_GameState);
     }
 }
+
+public class JoystickTests : GameTest
+{
+    [Theory]
+    [InlineData(JoystickType.Fixed)]
+    [InlineData(JoystickType.Floating)]
+    [InlineData(JoystickType.Dynamic)]
+    public void EachJoystickMovesThePlayerTowardsTheDragAtItsSpeed(JoystickType joystickType)
+    {
+        EngineHost.Reset();
+        Scene = Host.Start(joystickType);
+        Host.Run(2f);
+        Vector3 start = Scene.Player.transform.position;
+
+        Host.PointerDown();
+        for (int i = 0; i < 60; i++)
+        {
+            Host.Drag(Vector3.right);
+            Host.Frame();
+        }
+
+        Vector3 moved = Scene.Player.transform.position - start;
+        Assert.InRange(moved.x, 4.8f, 5.2f);
+        Assert.InRange(moved.z, -0.01f, 0.01f);
+        Assert.True(Vector3.Angle(Scene.Player.transform.forward, Vector3.right) < 1f);
+        Assert.True(Scene.Player.PlayerAnimator.GetBool("m_IsMoving"));
+
+        Host.PointerUp();
+        Host.Run(0.5f);
+        Assert.Equal(Scene.Player.transform.position, start + moved, new Vector3Comparer());
+        Assert.False(Scene.Player.PlayerAnimator.GetBool("m_IsMoving"));
+    }
+
+    [Fact]
+    public void AFloatingStickShowsWhereTheFingerGoesDownAndHidesOnRelease()
+    {
+        Transform background = GameScene.Get<RectTransform>(Scene.Joystick, "background");
+        Assert.False(background.gameObject.activeSelf);
+
+        Host.PointerDown();
+        Assert.True(background.gameObject.activeSelf);
+        Assert.Equal(new Vector3(540f, 300f, 0f), background.position);
+
+        Host.PointerUp();
+        Assert.False(background.gameObject.activeSelf);
+    }
+
+    [Fact]
+    public void ADynamicStickFollowsTheFingerPastItsThreshold()
+    {
+        EngineHost.Reset();
+        Scene = Host.Start(JoystickType.Dynamic);
+        Transform background = GameScene.Get<RectTransform>(Scene.Joystick, "background");
+        ((DynamicJoystick)Scene.Joystick).MoveThreshold = 0.5f;
+
+        Host.PointerDown();
+        Host.Drag(Vector3.right);
+
+        Assert.Equal(new Vector3(590f, 300f, 0f), background.position);
+        Assert.Equal(1f, Scene.Joystick.Horizontal, 3);
+    }
+
+    [Fact]
+    public void AFullStackStopsThePlayerUntilTheNextTouch()
+    {
+        Host.Run(2f);
+        Scene.Player.CanMove = false;
+        Vector3 start = Scene.Player.transform.position;
+
+        Host.PointerDown();
+        Host.Drag(Vector3.forward);
+        Host.Run(0.5f);
+
+        Assert.True(Scene.Player.CanMove);
+        Assert.True(Scene.Player.transform.position.z > start.z + 1f);
+    }
+}

@@ -42,7 +42,7 @@ public static class ES3
     public static void CacheFile(string filePath, ES3Settings settings)
     {
         string path = FullPath(settings.path);
-        if (namedPaths.TryGetValue(filePath, out var cachedPath) && caches.TryGetValue(cachedPath, out var cache))
+        if (namedPaths.TryGetValue(filePath, out var cachedPath) && cachedPath == path && caches.TryGetValue(cachedPath, out var cache))
         {
             Write(path, cache);
             return;

@@ -1,0 +1,77 @@
+using System.Linq;
+using UnityEngine;
+using Xunit;
+
+public class ChopTests : GameTest
+{
+    int Food => Currency.GetCurrencyCount(Currencies.FOOD_TURNIP);
+
+    [Fact]
+    public void ASwingInTheFieldCutsTheGrownCropsInReachAndTheyRegrow()
+    {
+        Host.WalkTo(Scene.CropZone.transform.position + Vector3.back * 0.5f);
+        Host.Run(0.5f);
+        Assert.Equal(3, Food);
+        Assert.All(Scene.Crops, crop => Assert.Equal(ICrop.CropState.STUB, crop.GetCurrentCropState()));
+
+        // The next swing, 3 s on, finds only stubs; the crops are grown back 4 s after the cut.
+        Host.Run(3f);
+        Assert.Equal(3, Food);
+        Host.Run(1f);
+        Assert.All(Scene.Crops, crop => Assert.Equal(ICrop.CropState.GROWN, crop.GetCurrentCropState()));
+    }
+
+    [Fact]
+    public void AStubYieldsNothing()
+    {
+        Scene.Crops[0].DropCrop();
+        Scene.Crops[0].DropCrop();
+
+        Assert.Equal(1, Food);
+    }
+
+    [Fact]
+    public void LeavingTheFieldStopsTheSwings()
+    {
+        Host.WalkTo(Scene.CropZone.transform.position + Vector3.back * 0.5f);
+        Host.WalkTo(Vector3.zero);
+        Host.Run(5f);
+
+        Assert.Equal(3, Food);
+        Assert.All(Scene.Crops, crop => Assert.Equal(ICrop.CropState.GROWN, crop.GetCurrentCropState()));
+    }
+}
+
+public class FeedTests : GameTest
+{
+    [Fact]
+    public void FoodGoesIntoTheFeederAndTheAnimalEatsItsLimitAndPoops()
+    {
+        Host.Run(1f);
+        Currency.IncrementCurrencyCountBy(Currencies.FOOD_TURNIP, 3);
+        Host.WalkTo(Scene.FeedingZone.transform.position);
+
+        Assert.Equal(0, Currency.GetCurrencyCount(Currencies.FOOD_TURNIP));
+        Assert.Equal(3, Scene.ChickenFarm.CropsInFeeder);
+
+        Host.Run(25f);
+        Poop[] droppings = Object.FindObjectsOfType<Poop>();
+        Assert.Equal(6, droppings.Length);
+        Assert.All(droppings, dropping => Assert.Equal(PoopType.Type4, dropping.PoopType));
+        Assert.Equal(0, Scene.ChickenFarm.CropsInFeeder);
+        Dino dino = Object.FindObjectOfType<Dino>();
+        Assert.Equal(IAnimals.AnimalState.IDLE, dino.GetCurrentAnimalState());
+        Assert.Contains(dino.transform.position, GameScene.Get<Transform[]>(Scene.ChickenFarm, "m_AnimalIdleLocations").Select(t => t.position), new Vector3Comparer());
+    }
+
+    [Fact]
+    public void WithNoFoodNothingHappens()
+    {
+        Host.Run(1f);
+        Host.WalkTo(Scene.FeedingZone.transform.position);
+        Host.Run(5f);
+
+        Assert.Equal(0, Scene.ChickenFarm.CropsInFeeder);
+        Assert.Empty(Object.FindObjectsOfType<Poop>());
+    }
+}
