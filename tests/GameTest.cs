@@ -32,9 +32,10 @@ public abstract class GameTest : IDisposable
 
     public void Dispose()
     {
-        Assert.DoesNotContain(EngineHost.Log, line => line.StartsWith("EXCEPTION") || line.StartsWith("ERROR"));
+        string[] log = EngineHost.Log.ToArray();
         EngineHost.Reset();
         Directory.Delete(EngineHost.DataPath, true);
+        Assert.DoesNotContain(log, line => line.StartsWith("EXCEPTION") || line.StartsWith("ERROR"));
     }
 
     protected static CurrencyManager Currency => GameSDK.Instance.CurrencyManager;
