@@ -64,7 +64,8 @@ public class OnboardingManager : MonoBehaviour {
                 m_OnboardingInteractions[m_CurrentOnboardingState.InteractionNumber].SetActive(true);
 
             } else {
-                // Else go to the next stopped onboarding...
+                // Else go to the next stopped onboarding; pointing is set again only if one is found.
+                m_CanPoint = false;
                 _PlayerNextStoppedOnboarding();
 
                 // If we don't have any, we activate till the next interaction.

@@ -175,11 +175,9 @@ public class VegetableStall : IVegetableStall {
     {
         m_TimeSinceLastRefilled = 0;
 
-        // Each refill frame adds one crop and also turns giving on, so the next frame removes one
-        // again; giving stops only when this check finds the stall full.
+        // Each refill frame adds one crop until this check finds the stall full.
         if (m_CropsAvailable < StallCapacity)
         {
-            StartGivingVegetables();
             ShowNextCropInStall();
         }
         else
