@@ -1,31 +1,14 @@
 using UnityEngine;
-using UnityEngine.EventSystems;
 
-public class DynamicJoystick : Joystick
+/// <summary>
+/// A floating joystick whose background also follows the finger.
+/// </summary>
+public class DynamicJoystick : FloatingJoystick
 {
 	/// <summary>
 	/// Public wrapper over the serialized threshold, so code can change it at runtime.
 	/// </summary>
 	public float MoveThreshold { get { return moveThreshold; } set { moveThreshold = value; } }
-
-	protected override void Start()
-	{
-		base.Start();
-		background.gameObject.SetActive(false);
-	}
-
-	public override void OnPointerDown(PointerEventData eventData)
-	{
-		background.position = eventData.position;
-		background.gameObject.SetActive(true);
-		base.OnPointerDown(eventData);
-	}
-
-	public override void OnPointerUp(PointerEventData eventData)
-	{
-		background.gameObject.SetActive(false);
-		base.OnPointerUp(eventData);
-	}
 
 	/// <summary>
 	/// Past the threshold the background is dragged after the finger, by the distance beyond it.

@@ -17,6 +17,16 @@ public class StackTests : GameTest
         return spot.position;
     }
 
+    /// <summary>
+    /// The player picks up that many droppings and carries them into the fertiliser zone.
+    /// </summary>
+    public static void EmptyDroppingsIntoTheBuilding(GameScene scene, int count, float wait)
+    {
+        Host.WalkTo(DropDroppings(scene, count));
+        Host.WalkTo(scene.FertilisationZone.transform.position);
+        Host.Run(wait);
+    }
+
     PlayerStackManager Stack => Scene.Player.PlayerStackManager;
 
     [Fact]
@@ -56,10 +66,7 @@ public class FertiliserTests : GameTest
     [Fact]
     public void TheStackIsEmptiedIntoTheBuildingAndCounted()
     {
-        Vector3 spot = StackTests.DropDroppings(Scene, 2);
-        Host.WalkTo(spot);
-        Host.WalkTo(Scene.FertilisationZone.transform.position);
-        Host.Run(3f);
+        StackTests.EmptyDroppingsIntoTheBuilding(Scene, 2, 3f);
 
         Assert.Equal(0, Scene.Player.PlayerStackManager.CurrentStackCounter);
         Assert.Equal("54/150", Scene.PoopCounterText.text);
@@ -70,10 +77,7 @@ public class FertiliserTests : GameTest
     [Fact]
     public void AFullBuildingMakesABagThatLandsInTheArrangement()
     {
-        Vector3 spot = StackTests.DropDroppings(Scene, 6);
-        Host.WalkTo(spot);
-        Host.WalkTo(Scene.FertilisationZone.transform.position);
-        Host.Run(7f);
+        StackTests.EmptyDroppingsIntoTheBuilding(Scene, 6, 7f);
 
         Assert.Equal("0/150", Scene.PoopCounterText.text);
         FertiliserBag bag = Assert.Single(Object.FindObjectsOfType<FertiliserBag>());

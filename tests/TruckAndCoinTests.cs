@@ -25,10 +25,7 @@ public class TruckTests : GameTest
     [Fact]
     public void ABagMadeByTheBuildingGoesIntoTheTruckAndPaysItsCoin()
     {
-        Vector3 spot = StackTests.DropDroppings(Scene, 6);
-        Host.WalkTo(spot);
-        Host.WalkTo(Scene.FertilisationZone.transform.position);
-        Host.Run(7f);
+        StackTests.EmptyDroppingsIntoTheBuilding(Scene, 6, 7f);
         FertiliserBag bag = Object.FindObjectOfType<FertiliserBag>();
         Host.WalkTo(bag.transform.position);
         Assert.Same(bag, Assert.Single(Scene.Player.FertiliserStackManager.m_ActiveStackBag));
