@@ -17,6 +17,7 @@ public class Dino : IAnimals
 	[SerializeField] private GameObject m_EatMeter;
 	[SerializeField] private Image m_EatMeterFill;
 	[SerializeField] private Currencies m_FoodCurrency;
+	[SerializeField] private AnimalSounds m_AnimalSound;
 
 	Transform m_ActiveIdleLocation;
 	Transform m_AnimalFeedingLocation;
@@ -214,6 +215,8 @@ public class Dino : IAnimals
 		{
 			case AnimalState.MOVE_TO_FEEDER:
 				m_EatMeter.SetActive(true);
+				// The animal calls out as it heads for the food.
+				AudioManager.Instance.PlayAnimalSound(m_AnimalSound);
 				break;
 			case AnimalState.POOPING:
 				PoopAfterEating();

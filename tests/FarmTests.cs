@@ -53,6 +53,7 @@ public class FeedTests : GameTest
 
         Assert.Equal(0, Currency.GetCurrencyCount(Currencies.FOOD_TURNIP));
         Assert.Equal(3, Scene.ChickenFarm.CropsInFeeder);
+        Assert.True(GameScene.Get<AudioSource>(AudioManager.Instance, "m_AnimalSoundsAudioSource").isPlaying);
 
         Host.Run(25f);
         Poop[] droppings = Object.FindObjectsOfType<Poop>();

@@ -135,8 +135,6 @@ public class FeedbackTests : GameTest
         AudioSource[] buses = GameScene.Get<AudioSource[]>(AudioManager.Instance, "m_BusAudioSources");
         Host.WalkTo(Scene.CropZone.transform.position);
         Assert.True(buses[AudioManager.BUS_SFX].isPlaying);
-        AudioManager.Instance.PlayAnimalSound(AnimalSounds.CHICKEN);
-        Assert.True(GameScene.Get<AudioSource>(AudioManager.Instance, "m_AnimalSoundsAudioSource").isPlaying);
 
         ParticlesManager.Instance.SpawnParticle(Particles.CONFETTI, new Vector3(1f, 0f, 1f));
         ParticleSystem confetti = GameObject.Find("ConfettiVFX").GetComponent<ParticleSystem>();

@@ -71,6 +71,7 @@ public class FertiliserTests : GameTest
         Assert.Equal(0, Scene.Player.PlayerStackManager.CurrentStackCounter);
         Assert.Equal("54/150", Scene.PoopCounterText.text);
         Assert.Equal(2, UnityEngine.PlayerPrefs.GetInt("CollectedPoop"));
+        Assert.True(UnityEngine.PlayerPrefs.GetFloat(ProgressionTracker.KEY_PROGRESSION_STACKCAPACITY) > 0f);
         Assert.Empty(Object.FindObjectsOfType<Poop>());
     }
 

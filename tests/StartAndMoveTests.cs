@@ -58,6 +58,7 @@ public class JoystickTests : GameTest
         Host.Run(0.5f);
         Assert.Equal(Scene.Player.transform.position, start + moved, new Vector3Comparer());
         Assert.False(Scene.Player.PlayerAnimator.GetBool("m_IsMoving"));
+        Assert.Equal(60f, PlayerPrefs.GetFloat(ProgressionTracker.KEY_PROGRESSION_SPRINTSPEED), 0);
     }
 
     [Fact]
