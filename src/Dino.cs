@@ -85,10 +85,13 @@ public class Dino : IAnimals
 			{
 				transform.rotation = m_ActiveIdleLocation.rotation;
 				m_WaitingForFood = true;
-				// Resetting here lets the next feeding start a fresh count of m_FeedLimit crops.
+				// Resetting here lets the next meal start a fresh count of crops and drops.
 				m_CropsEaten = 0;
+				m_ConvertedPoop = 0;
 				m_PoopingPositionTransform.LookAt(transform.position);
 				ChangeState(AnimalState.IDLE);
+				// Food left in the feeder after the last meal is eaten in the next one.
+				CheckForCropsInFeeder();
 				StartCoroutine(MoveToNextIdleLocation());
 			}
 		}
@@ -133,8 +136,8 @@ public class Dino : IAnimals
 
 	private void StartEatingCrops()
 	{
-		// Each crop eaten increments the count; once it reaches m_FeedLimit the coroutine moves
-		// the state to POOPING.
+		// Each crop eaten increments the count; once it reaches m_FeedLimit or the feeder is empty
+		// the coroutine moves the state to POOPING.
 		if (m_CropsEaten < m_FeedLimit)
 		{
 			EatCrop();
@@ -144,7 +147,7 @@ public class Dino : IAnimals
 	private void EatCrop()
 	{
 		m_CropsEaten++;
-		// Each crop adds m_PoopMultiplier drops, e.g. limit 3 and multiplier 2 gives 6 drops.
+		// Each crop of the meal adds m_PoopMultiplier drops, e.g. 3 crops and multiplier 2 give 6 drops.
 		m_ConvertedPoop += m_PoopMultiplier;
 	}
 
@@ -171,8 +174,8 @@ public class Dino : IAnimals
 		m_CanAnimalMove = true;
 		m_EatMeter.SetActive(false);
 
-		// Below the limit the state stays EATING, so the next Update eats another crop.
-		if (m_CropsEaten >= m_FeedLimit)
+		// Below the limit and with food left the state stays EATING, so the next Update eats another crop.
+		if (m_CropsEaten >= m_FeedLimit || !AnimalFarmManager.IsFeederFilledWithFood())
 		{
 			ChangeState(AnimalState.POOPING);
 		}

@@ -45,7 +45,7 @@ public class ChopTests : GameTest
 public class FeedTests : GameTest
 {
     [Fact]
-    public void FoodGoesIntoTheFeederAndTheAnimalEatsItsLimitAndPoops()
+    public void FoodGoesIntoTheFeederAndTheAnimalEatsItInMealsOfItsLimitAndPoops()
     {
         Host.Run(1f);
         Currency.IncrementCurrencyCountBy(Currencies.FOOD_TURNIP, 3);
@@ -63,6 +63,19 @@ public class FeedTests : GameTest
         Dino dino = Object.FindObjectOfType<Dino>();
         Assert.Equal(IAnimals.AnimalState.IDLE, dino.GetCurrentAnimalState());
         Assert.Contains(dino.transform.position, GameScene.Get<Transform[]>(Scene.ChickenFarm, "m_AnimalIdleLocations").Select(t => t.position), new Vector3Comparer());
+
+        // A second delivery of more than the limit is eaten in two meals, each pooping for its own crops.
+        Currency.IncrementCurrencyCountBy(Currencies.FOOD_TURNIP, 5);
+        Host.WalkTo(Scene.FeedingZone.transform.position + Vector3.back * 4f);
+        Host.WalkTo(Scene.FeedingZone.transform.position);
+        int leastInFeeder = Scene.ChickenFarm.CropsInFeeder;
+        for (float elapsed = 0f; elapsed < 50f; elapsed += Time.unscaledDeltaTime)
+        {
+            Host.Frame();
+            leastInFeeder = System.Math.Min(leastInFeeder, Scene.ChickenFarm.CropsInFeeder);
+        }
+        Assert.Equal(16, Object.FindObjectsOfType<Poop>().Length);
+        Assert.Equal(0, leastInFeeder);
     }
 
     [Fact]
