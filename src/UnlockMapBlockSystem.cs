@@ -31,14 +31,16 @@ public class UnlockMapBlockSystem : MonoBehaviour
 		if (PlayerDataManager.PlayerData.UnlockedMapBlocks.Contains(m_BaseMap.UniqueId()))
 		{
 			// For unlocked blocks the stored remainder, or else the base cost, is subtracted. With
-			// no stored entry this gives 0. Locked blocks subtract 0 and start at the full base
-			// cost.
+			// no stored entry this gives 0.
 			m_CostReducer = PlayerDataManager.PlayerData.UnlockableBlocksCost.ContainsKey(m_BaseMap.UniqueId()) == true
 				                ? PlayerDataManager.PlayerData.UnlockableBlocksCost[m_BaseMap.UniqueId()]
 				                : m_BaseCost;
 			
 			m_BaseMap.Unlock();				
 		}
+		// A locked block subtracts what was already paid, so it starts from the price still left.
+		else if (PlayerDataManager.PlayerData.UnlockableBlocksCost.ContainsKey(m_BaseMap.UniqueId()))
+			m_CostReducer = m_BaseCost - PlayerDataManager.PlayerData.UnlockableBlocksCost[m_BaseMap.UniqueId()];
 		
 		m_TotalCost -= m_CostReducer;
 		m_CostText.text = m_TotalCost.ToString();
@@ -100,8 +102,9 @@ public class UnlockMapBlockSystem : MonoBehaviour
 	public void StopCoinReduction()
 	{
 		m_StartCoinReduction = false;
-		// Stores the remaining price. It is also written once on Start.
+		// Saves the remaining price. It is also written once on Start.
 		PlayerDataManager.PlayerData.UnlockableBlocksCost[m_BaseMap.UniqueId()] = m_TotalCost;
+		PlayerDataManager.SavePlayerData();
 		m_CostText.text = $"{m_TotalCost}";
 	}
 

@@ -16,11 +16,10 @@ public class UnlockTests : GameTest
     }
 
     [Fact]
-    public void CoinsDrainIntoThePriceAndTheBlockUnlocksOnceForTheNextRunToo()
+    public void CoinsDrainIntoThePriceLeftFromTheLastRunAndTheBlockUnlocksOnceForTheNextRunToo()
     {
         Host.Run(1f);
         Currency.IncrementCurrencyCountBy(Currencies.COINS, 30);
-        MMVibrationManager.Played.Clear();
         Assert.Same(Scene.Zone2Trigger.transform, Scene.MarkerArrow.ArrowTargets.Peek());
 
         WalkToTrigger();
@@ -33,7 +32,10 @@ public class UnlockTests : GameTest
         Host.Run(1f);
         Assert.Equal(price, Price);
 
-        Host.WalkTo(Scene.Zone2Trigger.transform.position);
+        Restart();
+        MMVibrationManager.Played.Clear();
+        Assert.Equal(price, Price);
+        WalkToTrigger();
         Host.Run(2f);
         Assert.Equal(10, Coins);
         Assert.Equal(IMapBlock.MapState.UNLOCKED, Scene.Zone2.CurrentStateOfMapBlock());
