@@ -21,7 +21,7 @@ public class ProgressionTracker : MonoBehaviour
 
     private ProgresionUpgradesManager m_ProgresionUpgradesManager;
 
-    private bool m_HasHandedStackCapacity;
+    private bool m_HasHandedUpgrades;
 
     public delegate void OnUpdatePlayerMoveSpeedDelegate(float moveSpeed);
     public delegate void OnUpdateStackCapacityDelegate(int stackCapacity);
@@ -89,11 +89,12 @@ public class ProgressionTracker : MonoBehaviour
 
     private void Update()
     {
-        // The first capacity is handed on in the first frame, when every Start, and so every
-        // subscription and the loaded upgrade levels, is done.
-        if (!m_HasHandedStackCapacity)
+        // The first speed and capacity are handed on in the first frame, when every Start, and so
+        // every subscription and the loaded upgrade levels, is done.
+        if (!m_HasHandedUpgrades)
         {
-            m_HasHandedStackCapacity = true;
+            m_HasHandedUpgrades = true;
+            UpdatePlayerMoveSpeed();
             UpdateStackCapacity();
         }
 

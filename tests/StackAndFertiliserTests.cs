@@ -49,10 +49,13 @@ public class StackTests : GameTest
     }
 
     [Fact]
-    public void StackingUpgradesRaiseTheCapacityWhateverTheOrderOfStart()
+    public void SavedRunningAndStackingUpgradesRaiseTheSpeedAndCapacityWhateverTheOrderOfStart()
     {
+        UnityEngine.PlayerPrefs.SetInt(ProgresionUpgradesManager.KEY_UPGRADE_LEVEL_SPRINTSPEED, 1);
         UnityEngine.PlayerPrefs.SetInt(ProgresionUpgradesManager.KEY_UPGRADE_LEVEL_STACKING, 2);
         Restart();
+        Host.Frame();
+        Assert.Equal(5.05f, Scene.Player.GetComponent<MovementHandler>().m_MoveSpeed, 3);
 
         Vector3 spot = DropDroppings(Scene, 13);
         Host.WalkTo(spot);
