@@ -14,11 +14,15 @@ public class StartAndMoveTests : GameTest
         Assert.Equal(1f, Time.timeScale);
 
         Currency.IncrementCurrencyCountBy(Currencies.COINS, 25);
+        Currency.IncrementCurrencyCountBy(Currencies.FOOD_TURNIP, 3);
         Scene.Zone2.Unlock();
         OnboardingManager.Instance.InteractionComplete(true);
         Restart();
+        Host.Run(2f);
 
         Assert.Equal(25, Coins);
+        Assert.Equal(3, Currency.GetCurrencyCount(Currencies.FOOD_TURNIP));
+        Assert.Equal(0, Scene.ChickenFarm.CropsInFeeder);
         Assert.Equal(IMapBlock.MapState.UNLOCKED, Scene.Zone2.CurrentStateOfMapBlock());
         Assert.False(Scene.OnboardingSteps[0].activeSelf);
         Assert.True(Scene.OnboardingSteps[1].activeSelf);

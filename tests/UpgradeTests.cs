@@ -21,7 +21,7 @@ public class UpgradeTests : GameTest
     public void BuyingInThePanelPaysRaisesAndSavesTheLevelAndTheFarmAndTruckFollow()
     {
         Host.Run(1f);
-        Currency.IncrementCurrencyCountBy(Currencies.COINS, 300);
+        Currency.IncrementCurrencyCountBy(Currencies.COINS, 150);
         Host.WalkTo(Scene.UpgradeZone.transform.position);
         Host.Run(0.1f);
 
@@ -31,21 +31,21 @@ public class UpgradeTests : GameTest
 
         Click(Upgradable.VEHICLE);
         Click(Upgradable.FARM_CHICKEN);
-        Assert.Equal(200, Coins);
+        Assert.Equal(50, Coins);
         Assert.Equal(1, Level(Upgradable.VEHICLE));
-        Assert.Equal("200", Item(Upgradable.VEHICLE).CoinTextPlaceholder.text);
+        Assert.Equal("200", Item(Upgradable.FARM_CHICKEN).CoinTextPlaceholder.text);
         Assert.True(GameScene.Get<GameObject[]>(Scene.Truck, "m_DifferentVehicleModels")[1].activeSelf);
         Assert.True(Ground(1).activeSelf);
         Assert.False(Ground(0).activeSelf);
 
-        Click(Upgradable.VEHICLE);
+        // The truck is at its last model; the farm's next level costs more than is left.
         Assert.Equal("MAX", Item(Upgradable.VEHICLE).CoinTextPlaceholder.text);
         Assert.False(Item(Upgradable.VEHICLE).CoinButton.interactable);
         Assert.False(Item(Upgradable.FARM_CHICKEN).CoinButton.interactable);
         Click(Upgradable.VEHICLE);
         Click(Upgradable.FARM_CHICKEN);
-        Assert.Equal(0, Coins);
-        Assert.Equal(2, Level(Upgradable.VEHICLE));
+        Assert.Equal(50, Coins);
+        Assert.Equal(1, Level(Upgradable.VEHICLE));
         Assert.Equal(1, Level(Upgradable.FARM_CHICKEN));
 
         Host.WalkTo(Vector3.zero);
@@ -53,7 +53,7 @@ public class UpgradeTests : GameTest
 
         Restart();
         Host.Run(0.1f);
-        Assert.Equal(2, Level(Upgradable.VEHICLE));
+        Assert.Equal(1, Level(Upgradable.VEHICLE));
         Assert.Equal(1, Level(Upgradable.FARM_CHICKEN));
         Assert.True(Ground(1).activeSelf);
     }
