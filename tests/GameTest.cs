@@ -41,6 +41,30 @@ public abstract class GameTest : IDisposable
     protected static CurrencyManager Currency => GameSDK.Instance.CurrencyManager;
 
     protected static int Coins => Currency.GetCurrencyCount(Currencies.COINS);
+
+    /// <summary>
+    /// Droppings left by the chicken farm's animal, as it does after eating, at a spot on the way.
+    /// </summary>
+    protected static Vector3 DropDroppings(GameScene scene, int count)
+    {
+        Host.Run(1f);
+        Transform spot = new GameObject("Spot").transform;
+        spot.position = new Vector3(0f, 0f, -3f);
+        for (int i = 0; i < count; i++)
+            scene.ChickenFarm.GetPoop.ShootPooAfterEating(spot, Currencies.FOOD_TURNIP);
+        Host.Run(1f);
+        return spot.position;
+    }
+
+    /// <summary>
+    /// The player picks up that many droppings and carries them into the fertiliser zone.
+    /// </summary>
+    protected static void EmptyDroppingsIntoTheBuilding(GameScene scene, int count, float wait)
+    {
+        Host.WalkTo(DropDroppings(scene, count));
+        Host.WalkTo(scene.FertilisationZone.transform.position);
+        Host.Run(wait);
+    }
 }
 
 public class Vector3Comparer : System.Collections.Generic.IEqualityComparer<Vector3>

@@ -3,30 +3,6 @@ using Xunit;
 
 public class StackTests : GameTest
 {
-    /// <summary>
-    /// Droppings left by the chicken farm's animal, as it does after eating, at a spot on the way.
-    /// </summary>
-    public static Vector3 DropDroppings(GameScene scene, int count)
-    {
-        Host.Run(1f);
-        Transform spot = new GameObject("Spot").transform;
-        spot.position = new Vector3(0f, 0f, -3f);
-        for (int i = 0; i < count; i++)
-            scene.ChickenFarm.GetPoop.ShootPooAfterEating(spot, Currencies.FOOD_TURNIP);
-        Host.Run(1f);
-        return spot.position;
-    }
-
-    /// <summary>
-    /// The player picks up that many droppings and carries them into the fertiliser zone.
-    /// </summary>
-    public static void EmptyDroppingsIntoTheBuilding(GameScene scene, int count, float wait)
-    {
-        Host.WalkTo(DropDroppings(scene, count));
-        Host.WalkTo(scene.FertilisationZone.transform.position);
-        Host.Run(wait);
-    }
-
     PlayerStackManager Stack => Scene.Player.PlayerStackManager;
 
     [Fact]
@@ -46,6 +22,14 @@ public class StackTests : GameTest
         Assert.True(Stack.HasReachedMaxLimit);
         Assert.True(GameScene.Get<GameObject>(Stack, "m_MaxText").activeSelf);
         Assert.Single(Object.FindObjectsOfType<Poop>(), poop => poop.AvailableForPickup());
+
+        // The full stack stopped the player until the next touch.
+        Assert.False(Scene.Player.CanMove);
+        Vector3 stopped = Scene.Player.transform.position;
+        Host.PointerDown();
+        Host.Drag(Vector3.forward);
+        Host.Run(0.5f);
+        Assert.True(Scene.Player.transform.position.z > stopped.z + 1f);
     }
 
     [Fact]
@@ -69,7 +53,7 @@ public class FertiliserTests : GameTest
     [Fact]
     public void TheStackIsEmptiedIntoTheBuildingAndCounted()
     {
-        StackTests.EmptyDroppingsIntoTheBuilding(Scene, 2, 3f);
+        EmptyDroppingsIntoTheBuilding(Scene, 2, 3f);
 
         Assert.Equal(0, Scene.Player.PlayerStackManager.CurrentStackCounter);
         Assert.Equal("54/150", Scene.PoopCounterText.text);
@@ -81,7 +65,7 @@ public class FertiliserTests : GameTest
     [Fact]
     public void AFullBuildingMakesABagThatLandsInTheArrangement()
     {
-        StackTests.EmptyDroppingsIntoTheBuilding(Scene, 6, 7f);
+        EmptyDroppingsIntoTheBuilding(Scene, 6, 7f);
 
         Assert.Equal("0/150", Scene.PoopCounterText.text);
         FertiliserBag bag = Assert.Single(Object.FindObjectsOfType<FertiliserBag>());

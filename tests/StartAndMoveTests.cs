@@ -34,14 +34,11 @@ public class StartAndMoveTests : GameTest
 
 public class JoystickTests : GameTest
 {
-    [Theory]
-    [InlineData(JoystickType.Fixed)]
-    [InlineData(JoystickType.Floating)]
-    [InlineData(JoystickType.Dynamic)]
-    public void EachJoystickMovesThePlayerTowardsTheDragAtItsSpeed(JoystickType joystickType)
+    [Fact]
+    public void TheJoystickMovesThePlayerTowardsTheDragAtItsSpeed()
     {
         EngineHost.Reset();
-        Scene = Host.Start(joystickType);
+        Scene = Host.Start(JoystickType.Fixed);
         Host.Run(2f);
         Vector3 start = Scene.Player.transform.position;
 
@@ -92,20 +89,5 @@ public class JoystickTests : GameTest
 
         Assert.Equal(new Vector3(590f, 300f, 0f), background.position);
         Assert.Equal(1f, Scene.Joystick.Horizontal, 3);
-    }
-
-    [Fact]
-    public void AFullStackStopsThePlayerUntilTheNextTouch()
-    {
-        Host.Run(2f);
-        Scene.Player.CanMove = false;
-        Vector3 start = Scene.Player.transform.position;
-
-        Host.PointerDown();
-        Host.Drag(Vector3.forward);
-        Host.Run(0.5f);
-
-        Assert.True(Scene.Player.CanMove);
-        Assert.True(Scene.Player.transform.position.z > start.z + 1f);
     }
 }

@@ -25,7 +25,7 @@ public class TruckTests : GameTest
     [Fact]
     public void ABagMadeByTheBuildingGoesIntoTheTruckAndPaysItsCoin()
     {
-        StackTests.EmptyDroppingsIntoTheBuilding(Scene, 6, 7f);
+        EmptyDroppingsIntoTheBuilding(Scene, 6, 7f);
         FertiliserBag bag = Object.FindObjectOfType<FertiliserBag>();
         Host.WalkTo(bag.transform.position);
         Assert.Same(bag, Assert.Single(Scene.Player.FertiliserStackManager.m_ActiveStackBag));

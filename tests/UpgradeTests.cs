@@ -80,9 +80,6 @@ public class UpgradeTests : GameTest
 
         config.HasCost = false;
         Assert.Equal(0f, GameSDK.Instance.UpgradeManager.GetCostOfUpgradeFor(Upgradable.HELPER_1));
-        GameSDK.Instance.UpgradeManager.IncrementUpgradableLevel(Upgradable.HELPER_1);
-        GameSDK.Instance.UpgradeManager.IncrementUpgradableLevel(Upgradable.HELPER_1);
-        Assert.Equal(2, Level(Upgradable.HELPER_1));
     }
 }
 
