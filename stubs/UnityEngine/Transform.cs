@@ -1,21 +1,16 @@
 // Stand-in for the Unity engine (UnityEngine): Transform hierarchy with local/world position, rotation and scale; RectTransform.
 using System;
-using System.Collections;
 using System.Collections.Generic;
 
 namespace UnityEngine;
 
-public enum Space { World, Self }
-
-public class Transform : Component, IEnumerable
+public class Transform : Component
 {
     internal Transform m_Parent;
     internal readonly List<Transform> m_Children = new List<Transform>();
     internal Vector3 m_LocalPosition;
     internal Quaternion m_LocalRotation = Quaternion.identity;
     internal Vector3 m_LocalScale = Vector3.one;
-
-    protected Transform() { }
 
     public Vector3 localPosition { get => m_LocalPosition; set => m_LocalPosition = value; }
     public Quaternion localRotation { get => m_LocalRotation; set => m_LocalRotation = value.normalized; }
@@ -34,10 +29,7 @@ public class Transform : Component, IEnumerable
     public Vector3 eulerAngles { get => rotation.eulerAngles; set => rotation = Quaternion.Euler(value); }
     public Vector3 lossyScale => m_Parent == null ? m_LocalScale : Vector3.Scale(m_Parent.lossyScale, m_LocalScale);
     public Vector3 forward { get => rotation * Vector3.forward; set => rotation = Quaternion.LookRotation(value); }
-    public Vector3 right { get => rotation * Vector3.right; set => rotation = Quaternion.FromToRotation(Vector3.right, value); }
-    public Vector3 up { get => rotation * Vector3.up; set => rotation = Quaternion.FromToRotation(Vector3.up, value); }
 
-    public void SetPositionAndRotation(Vector3 position, Quaternion rotation) { this.position = position; this.rotation = rotation; }
     public Vector3 TransformPoint(Vector3 p)
     {
         Vector3 r = m_LocalRotation * Vector3.Scale(m_LocalScale, p) + m_LocalPosition;
@@ -48,16 +40,9 @@ public class Transform : Component, IEnumerable
         if (m_Parent != null) p = m_Parent.InverseTransformPoint(p);
         return Div(Quaternion.Inverse(m_LocalRotation) * (p - m_LocalPosition), m_LocalScale);
     }
-    public Vector3 TransformDirection(Vector3 d) => rotation * d;
     public Vector3 InverseTransformDirection(Vector3 d) => Quaternion.Inverse(rotation) * d;
     internal static Vector3 Div(Vector3 a, Vector3 s) => new Vector3(s.x != 0f ? a.x / s.x : 0f, s.y != 0f ? a.y / s.y : 0f, s.z != 0f ? a.z / s.z : 0f);
 
-    public void Translate(Vector3 translation, Space relativeTo = Space.Self) => position += relativeTo == Space.Self ? TransformDirection(translation) : translation;
-    public void Rotate(Vector3 eulers, Space relativeTo = Space.Self)
-    {
-        if (relativeTo == Space.Self) localRotation = m_LocalRotation * Quaternion.Euler(eulers); else rotation = Quaternion.Euler(eulers) * rotation;
-    }
-    public void LookAt(Transform target) => LookAt(target.position);
     public void LookAt(Vector3 worldPosition, Vector3 worldUp) { Vector3 d = worldPosition - position; if (d.sqrMagnitude > 1e-12f) rotation = Quaternion.LookRotation(d, worldUp); }
     public void LookAt(Vector3 worldPosition) => LookAt(worldPosition, Vector3.up);
 
@@ -85,25 +70,6 @@ public class Transform : Component, IEnumerable
     public Transform root => m_Parent == null ? this : m_Parent.root;
     public int childCount => m_Children.Count;
     public Transform GetChild(int index) => m_Children[index];
-    public int GetSiblingIndex() => m_Parent == null ? 0 : m_Parent.m_Children.IndexOf(this);
-    public void SetSiblingIndex(int index)
-    {
-        if (m_Parent == null) return;
-        var list = m_Parent.m_Children;
-        list.Remove(this);
-        list.Insert(Math.Clamp(index, 0, list.Count), this);
-    }
-    public void SetAsFirstSibling() => SetSiblingIndex(0);
-    public void SetAsLastSibling() => SetSiblingIndex(int.MaxValue);
-    public bool IsChildOf(Transform p) => this == p || (m_Parent != null && m_Parent.IsChildOf(p));
-    public Transform Find(string n)
-    {
-        Transform cur = this;
-        foreach (var part in n.Split('/'))
-            if ((cur = cur.m_Children.Find(c => c.m_GameObject.m_Name == part)) == null) return null;
-        return cur;
-    }
-    public IEnumerator GetEnumerator() => m_Children.ToArray().GetEnumerator();
 
     internal Transform ReplaceWith(Type type)
     {
@@ -123,12 +89,8 @@ public class Transform : Component, IEnumerable
 
 public class RectTransform : Transform
 {
-    [SerializeField] private Vector2 m_SizeDelta = new Vector2(100f, 100f), m_Pivot = new Vector2(0.5f, 0.5f), m_AnchorMin = new Vector2(0.5f, 0.5f), m_AnchorMax = new Vector2(0.5f, 0.5f);
+    [SerializeField] private Vector2 m_SizeDelta = new Vector2(100f, 100f);
 
     public Vector2 sizeDelta { get => m_SizeDelta; set => m_SizeDelta = value; }
-    public Vector2 pivot { get => m_Pivot; set => m_Pivot = value; }
-    public Vector2 anchorMin { get => m_AnchorMin; set => m_AnchorMin = value; }
-    public Vector2 anchorMax { get => m_AnchorMax; set => m_AnchorMax = value; }
     public Vector2 anchoredPosition { get => localPosition; set => localPosition = new Vector3(value.x, value.y, localPosition.z); }
-    public Rect rect => new Rect(-m_Pivot.x * m_SizeDelta.x, -m_Pivot.y * m_SizeDelta.y, m_SizeDelta.x, m_SizeDelta.y);
 }
