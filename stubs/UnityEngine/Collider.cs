@@ -19,17 +19,6 @@ public class Collider : Component
             return null;
         }
     }
-    public Bounds bounds
-    {
-        get
-        {
-            var s = GetShape();
-            var ext = new Vector3(s.r, s.r, s.r);
-            var b = new Bounds();
-            if (s.box) b.SetMinMax(s.min, s.max); else b.SetMinMax(Vector3.Min(s.a, s.b) - ext, Vector3.Max(s.a, s.b) + ext);
-            return b;
-        }
-    }
 
     internal virtual Shape GetShape() { var p = transform.position; return new Shape { a = p, b = p }; }
 
@@ -54,7 +43,6 @@ public class SphereCollider : Collider
 {
     [SerializeField] private Vector3 m_Center;
     [SerializeField] private float m_Radius = 0.5f;
-    public Vector3 center { get => m_Center; set => m_Center = value; }
     public float radius { get => m_Radius; set => m_Radius = value; }
     internal override Shape GetShape()
     {
@@ -66,7 +54,6 @@ public class SphereCollider : Collider
 public class BoxCollider : Collider
 {
     [SerializeField] private Vector3 m_Center, m_Size = Vector3.one;
-    public Vector3 center { get => m_Center; set => m_Center = value; }
     public Vector3 size { get => m_Size; set => m_Size = value; }
     internal override Shape GetShape()
     {
@@ -85,10 +72,6 @@ public class CapsuleCollider : Collider
     [SerializeField] private Vector3 m_Center;
     [SerializeField] private float m_Radius = 0.5f, m_Height = 2f;
     [SerializeField] private int m_Direction = 1;
-    public Vector3 center { get => m_Center; set => m_Center = value; }
-    public float radius { get => m_Radius; set => m_Radius = value; }
-    public float height { get => m_Height; set => m_Height = value; }
-    public int direction { get => m_Direction; set => m_Direction = value; }
     internal override Shape GetShape()
     {
         Vector3 s = transform.lossyScale, axis = default;

@@ -11,7 +11,6 @@ public sealed class GameObject : Object
     internal readonly List<Component> m_Components = new List<Component>();
     internal bool m_ActiveSelf = true, m_IsAsset, m_DontDestroy;
 
-    public GameObject() : this("New Game Object") { }
     public GameObject(string name) : this(name, false, null) { }
     public GameObject(string name, params Type[] components) : this(name, false, components) { }
 
@@ -65,21 +64,8 @@ public sealed class GameObject : Object
     IEnumerable<Component> Live => m_Components.Where(c => !c.m_Destroyed);
     public T GetComponent<T>() => Live.OfType<T>().FirstOrDefault();
     public Component GetComponent(Type type) => Live.FirstOrDefault(type.IsInstanceOfType);
-    public bool TryGetComponent<T>(out T component) { component = GetComponent<T>(); return component != null; }
-    public T[] GetComponents<T>() => Live.OfType<T>().ToArray();
-    public Component[] GetComponents(Type type) => Live.Where(type.IsInstanceOfType).ToArray();
 
-    public T GetComponentInChildren<T>(bool includeInactive = false) => Walk(includeInactive).OfType<T>().FirstOrDefault();
     public T[] GetComponentsInChildren<T>(bool includeInactive = false) => Walk(includeInactive).OfType<T>().ToArray();
-    public T GetComponentInParent<T>(bool includeInactive = false) => Up(includeInactive).SelectMany(g => g.Live).OfType<T>().FirstOrDefault();
-    public T[] GetComponentsInParent<T>(bool includeInactive = false) => Up(includeInactive).SelectMany(g => g.Live).OfType<T>().ToArray();
-
-    IEnumerable<GameObject> Up(bool includeInactive)
-    {
-        for (var t = m_Transform; t != null; t = t.m_Parent)
-            if (includeInactive || t.m_GameObject.activeInHierarchy) yield return t.m_GameObject;
-    }
-
     IEnumerable<Component> Walk(bool includeInactive)
     {
         if (!includeInactive && !activeInHierarchy) yield break;
@@ -90,7 +76,4 @@ public sealed class GameObject : Object
 
     static IEnumerable<GameObject> Scene => Core.GameObjects.Where(g => !g.m_Destroyed && !g.m_IsAsset && g.activeInHierarchy);
     public static GameObject Find(string name) => Scene.FirstOrDefault(g => g.m_Name == name);
-    public static GameObject FindWithTag(string tag) => Scene.FirstOrDefault(g => g.tag == tag);
-    public static GameObject FindGameObjectWithTag(string tag) => FindWithTag(tag);
-    public static GameObject[] FindGameObjectsWithTag(string tag) => Scene.Where(g => g.tag == tag).ToArray();
 }
