@@ -14,13 +14,7 @@ public static class Debug
     }
 
     public static void Log(object message) => Write(message?.ToString() ?? "Null");
-    public static void Log(object message, Object context) => Log(message);
-    public static void LogFormat(string format, params object[] args) => Log(string.Format(format, args));
-    public static void LogWarning(object message) => Log(message);
-    public static void LogWarning(object message, Object context) => Log(message);
     public static void LogError(object message) => Write("ERROR: " + (message?.ToString() ?? "Null"));
-    public static void LogError(object message, Object context) => LogError(message);
-    public static void LogErrorFormat(string format, params object[] args) => LogError(string.Format(format, args));
     public static void LogException(Exception exception) => LogException(exception, null);
     public static void LogException(Exception exception, Object context)
     {
@@ -37,6 +31,4 @@ public static class Debug
         }
         Write($"EXCEPTION: {exception.GetType().Name}: {exception.Message}{frame}");
     }
-    public static void DrawLine(Vector3 start, Vector3 end, Color color = default, float duration = 0f) { }
-    public static void DrawRay(Vector3 start, Vector3 dir, Color color = default, float duration = 0f) { }
 }

@@ -15,16 +15,7 @@ public class MonoBehaviour : Behaviour
         }
         return Core.StartCoroutine(this, routine);
     }
-    public void StopCoroutine(Coroutine routine) { if (routine != null && routine.m_Owner == this) Core.StopCoroutine(routine); }
-    public void StopCoroutine(IEnumerator routine) { foreach (var c in Core.Coroutines.ToArray()) if (c.m_Owner == this && c.m_Root == routine) Core.StopCoroutine(c); }
-    public void StopAllCoroutines() => Core.StopCoroutines(this);
 
     public void Invoke(string methodName, float time) => InvokeRepeating(methodName, time, -1f);
     public void InvokeRepeating(string methodName, float time, float repeatRate) => Core.Invokes.Add(new Core.InvokeEntry { Owner = this, Method = methodName, Due = Time.s_Time + time, Rate = repeatRate });
-    public void CancelInvoke() => Core.Invokes.RemoveAll(e => e.Owner == this);
-    public void CancelInvoke(string methodName) => Core.Invokes.RemoveAll(e => e.Owner == this && e.Method == methodName);
-    public bool IsInvoking() => Core.Invokes.Exists(e => e.Owner == this);
-    public bool IsInvoking(string methodName) => Core.Invokes.Exists(e => e.Owner == this && e.Method == methodName);
-
-    public static void print(object message) => Debug.Log(message);
 }

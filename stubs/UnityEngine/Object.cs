@@ -4,9 +4,9 @@ using System.Linq;
 
 namespace UnityEngine;
 
-public enum HideFlags { None = 0, HideInHierarchy = 1, HideInInspector = 2, DontSaveInEditor = 4, NotEditable = 8, DontSaveInBuild = 16, DontUnloadUnusedAsset = 32, DontSave = 52, HideAndDontSave = 61 }
-public enum FindObjectsInactive { Exclude, Include }
-public enum FindObjectsSortMode { None, InstanceID }
+public enum HideFlags { HideAndDontSave = 61 }
+public enum FindObjectsInactive { Include }
+public enum FindObjectsSortMode { None }
 
 public class Object
 {
@@ -21,7 +21,6 @@ public class Object
         set { if (this is Component c && c.m_GameObject != null) c.m_GameObject.m_Name = value; else m_Name = value; }
     }
     public HideFlags hideFlags { get; set; }
-    public int GetInstanceID() => m_InstanceID;
     public override string ToString() => $"{name} ({GetType().FullName})";
     public override bool Equals(object other) => other is Object o ? this == o : other == null && !IsAlive(this);
     public override int GetHashCode() => m_InstanceID;
@@ -37,18 +36,15 @@ public class Object
 
     public static Object Instantiate(Object original) => Cloner.Instantiate(original, null, true, null, null);
     public static Object Instantiate(Object original, Transform parent) => Cloner.Instantiate(original, parent, false, null, null);
-    public static Object Instantiate(Object original, Transform parent, bool instantiateInWorldSpace) => Cloner.Instantiate(original, parent, instantiateInWorldSpace, null, null);
     public static Object Instantiate(Object original, Vector3 position, Quaternion rotation) => Cloner.Instantiate(original, null, true, position, rotation);
     public static Object Instantiate(Object original, Vector3 position, Quaternion rotation, Transform parent) => Cloner.Instantiate(original, parent, true, position, rotation);
     public static T Instantiate<T>(T original) where T : Object => (T)Instantiate((Object)original);
     public static T Instantiate<T>(T original, Transform parent) where T : Object => (T)Instantiate((Object)original, parent);
-    public static T Instantiate<T>(T original, Transform parent, bool worldPositionStays) where T : Object => (T)Instantiate((Object)original, parent, worldPositionStays);
     public static T Instantiate<T>(T original, Vector3 position, Quaternion rotation) where T : Object => (T)Instantiate((Object)original, position, rotation);
     public static T Instantiate<T>(T original, Vector3 position, Quaternion rotation, Transform parent) where T : Object => (T)Instantiate((Object)original, position, rotation, parent);
 
     public static void Destroy(Object obj) => Destroy(obj, 0f);
     public static void Destroy(Object obj, float t) { if (IsAlive(obj)) Core.PendingDestroy.Add((obj, Time.s_Time + Math.Max(0f, t))); }
-    public static void DestroyImmediate(Object obj) { if (IsAlive(obj)) Core.DestroyNow(obj); }
 
     public static void DontDestroyOnLoad(Object target)
     {
@@ -60,9 +56,6 @@ public class Object
     public static T FindObjectOfType<T>(bool includeInactive) where T : Object => (T)Core.FindAll(typeof(T), includeInactive).FirstOrDefault();
     public static T[] FindObjectsOfType<T>() where T : Object => FindObjectsOfType<T>(false);
     public static T[] FindObjectsOfType<T>(bool includeInactive) where T : Object => Core.FindAll(typeof(T), includeInactive).Cast<T>().ToArray();
-    public static T[] FindObjectsByType<T>(FindObjectsSortMode sortMode) where T : Object => FindObjectsOfType<T>(false);
     public static T[] FindObjectsByType<T>(FindObjectsInactive findObjectsInactive, FindObjectsSortMode sortMode) where T : Object
         => FindObjectsOfType<T>(findObjectsInactive == FindObjectsInactive.Include);
-    public static T FindFirstObjectByType<T>(FindObjectsInactive findObjectsInactive = FindObjectsInactive.Exclude) where T : Object
-        => FindObjectOfType<T>(findObjectsInactive == FindObjectsInactive.Include);
 }
