@@ -5,12 +5,11 @@ using System.Linq;
 
 namespace UnityEngine;
 
-public enum QueryTriggerInteraction { UseGlobal, Ignore, Collide }
+public enum QueryTriggerInteraction { UseGlobal, Collide }
 
 public static class Physics
 {
     public const int AllLayers = -1;
-    public static Vector3 gravity { get; set; } = new Vector3(0f, -9.81f, 0f);
     public static bool queriesHitTriggers { get; set; } = true;
 
     static HashSet<(Collider, Collider)> s_Contacts = new HashSet<(Collider, Collider)>();
@@ -66,12 +65,7 @@ public static class Physics
 [Serializable]
 public struct LayerMask
 {
-    static readonly string[] s_Names = { "Default", "TransparentFX", "Ignore Raycast", null, "Water", "UI" };
     [SerializeField] private int m_Mask;
-    public int value { get => m_Mask; set => m_Mask = value; }
     public static implicit operator int(LayerMask mask) => mask.m_Mask;
     public static implicit operator LayerMask(int intVal) => new LayerMask { m_Mask = intVal };
-    public static int NameToLayer(string layerName) => layerName == null ? -1 : Array.IndexOf(s_Names, layerName);
-    public static string LayerToName(int layer) => layer >= 0 && layer < s_Names.Length ? s_Names[layer] ?? "" : "";
-    public static int GetMask(params string[] layerNames) => layerNames.Select(NameToLayer).Where(l => l >= 0).Aggregate(0, (m, l) => m | (1 << l));
 }

@@ -7,23 +7,9 @@ public static class Random
 {
     static System.Random s_Rng = new System.Random();
 
-    public static void InitState(int seed) => s_Rng = new System.Random(seed);
     public static int Range(int minInclusive, int maxExclusive) => minInclusive < maxExclusive ? s_Rng.Next(minInclusive, maxExclusive) : minInclusive;
     public static float Range(float minInclusive, float maxInclusive) => minInclusive + (maxInclusive - minInclusive) * value;
     public static float value => (float)s_Rng.NextDouble();
-    public static Vector3 onUnitSphere
-    {
-        get
-        {
-            while (true)
-            {
-                var v = new Vector3(Range(-1f, 1f), Range(-1f, 1f), Range(-1f, 1f));
-                if (v.sqrMagnitude is > 1e-4f and <= 1f) return v.normalized;
-            }
-        }
-    }
-    public static Vector3 insideUnitSphere => onUnitSphere * (float)Math.Cbrt(value);
-    public static Vector2 insideUnitCircle { get { double a = s_Rng.NextDouble() * 2 * Math.PI, r = Math.Sqrt(s_Rng.NextDouble()); return new Vector2((float)(Math.Cos(a) * r), (float)(Math.Sin(a) * r)); } }
     public static Quaternion rotation
     {
         get
