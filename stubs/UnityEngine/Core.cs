@@ -128,9 +128,6 @@ internal static class Core
             switch (y)
             {
                 case WaitForSeconds w: co.m_Wait = Coroutine.Wait.Seconds; co.m_Until = Time.s_Time + w.m_Seconds; return;
-                case WaitForSecondsRealtime w: co.m_Wait = Coroutine.Wait.Realtime; co.m_Until = Time.s_Realtime + w.waitTime; return;
-                case WaitForEndOfFrame: co.m_Wait = Coroutine.Wait.EndOfFrame; return;
-                case CustomYieldInstruction: co.m_Wait = Coroutine.Wait.Custom; return;
                 case Coroutine c when !c.m_Done: co.m_Wait = Coroutine.Wait.Routine; c.m_Waiters.Add(co); return;
                 case Coroutine: continue;
                 case IEnumerator e: co.m_Stack.Push(e); continue;
@@ -155,12 +152,7 @@ internal static class Core
         switch (co.m_Wait)
         {
             case Coroutine.Wait.Seconds: return Time.s_Time + Eps >= co.m_Until;
-            case Coroutine.Wait.Realtime: return Time.s_Realtime + Eps >= co.m_Until;
-            case Coroutine.Wait.EndOfFrame: return false;
             case Coroutine.Wait.Routine: return ((Coroutine)co.m_WaitObject).m_Done;
-            case Coroutine.Wait.Custom:
-                try { return !((CustomYieldInstruction)co.m_WaitObject).keepWaiting; }
-                catch (Exception e) { Debug.LogException(e, co.m_Owner); StopCoroutine(co); return false; }
             default: return true;
         }
     }
@@ -169,12 +161,6 @@ internal static class Core
     {
         foreach (var co in Coroutines.ToArray())
             if (!co.m_Done && co.m_LastFrame < Time.frameCount && Ready(co)) Step(co);
-    }
-
-    internal static void RunEndOfFrameCoroutines()
-    {
-        foreach (var co in Coroutines.ToArray())
-            if (!co.m_Done && co.m_Wait == Coroutine.Wait.EndOfFrame) Step(co);
     }
 
     internal static void RunInvokes()

@@ -1,5 +1,4 @@
 // Stand-in for the Unity engine (UnityEngine): Coroutine and yield instructions (wait state lives in the runner).
-using System;
 using System.Collections;
 using System.Collections.Generic;
 
@@ -9,7 +8,7 @@ public class YieldInstruction { }
 
 public sealed class Coroutine : YieldInstruction
 {
-    internal enum Wait { NextFrame, Seconds, Realtime, EndOfFrame, Custom, Routine }
+    internal enum Wait { NextFrame, Seconds, Routine }
     internal MonoBehaviour m_Owner;
     internal IEnumerator m_Root;
     internal readonly Stack<IEnumerator> m_Stack = new Stack<IEnumerator>();
@@ -26,35 +25,4 @@ public sealed class WaitForSeconds : YieldInstruction
 {
     internal readonly float m_Seconds;
     public WaitForSeconds(float seconds) => m_Seconds = seconds;
-}
-
-public sealed class WaitForEndOfFrame : YieldInstruction { }
-
-public abstract class CustomYieldInstruction : IEnumerator
-{
-    public abstract bool keepWaiting { get; }
-    public object Current => null;
-    public bool MoveNext() => keepWaiting;
-    public virtual void Reset() { }
-}
-
-public class WaitForSecondsRealtime : CustomYieldInstruction
-{
-    public float waitTime { get; set; }
-    public WaitForSecondsRealtime(float time) => waitTime = time;
-    public override bool keepWaiting => false;
-}
-
-public sealed class WaitUntil : CustomYieldInstruction
-{
-    readonly Func<bool> m_Predicate;
-    public WaitUntil(Func<bool> predicate) => m_Predicate = predicate;
-    public override bool keepWaiting => !m_Predicate();
-}
-
-public sealed class WaitWhile : CustomYieldInstruction
-{
-    readonly Func<bool> m_Predicate;
-    public WaitWhile(Func<bool> predicate) => m_Predicate = predicate;
-    public override bool keepWaiting => m_Predicate();
 }

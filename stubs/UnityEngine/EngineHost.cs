@@ -26,7 +26,6 @@ public static class EngineHost
         Core.RunInvokes();
         AI.NavMeshAgent.StepAll();
         Core.RunUpdate("LateUpdate");
-        Core.RunEndOfFrameCoroutines();
         Core.ProcessDestroys();
         if (Core.PendingScene is string scene)
         {
@@ -35,14 +34,8 @@ public static class EngineHost
             ActiveSceneName = scene;
             Time.s_LevelTime = 0;
             SceneLoader?.Invoke(scene);
-            SceneManagement.SceneManager.RaiseSceneLoaded();
         }
         Core.Compact();
-    }
-
-    public static void Run(float seconds, float deltaTime = 1f / 60f)
-    {
-        for (double elapsed = 0; elapsed + 1e-6 < seconds; elapsed += deltaTime) Frame(deltaTime);
     }
 
     public static void Quit()

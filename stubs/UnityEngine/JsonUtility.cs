@@ -16,7 +16,7 @@ public static class JsonUtility
         NumberHandling = JsonNumberHandling.AllowNamedFloatingPointLiterals,
         TypeInfoResolver = new DefaultJsonTypeInfoResolver { Modifiers = { FieldsOnly } },
     };
-    static readonly JsonSerializerOptions s_Compact = Make(false), s_Pretty = Make(true);
+    static readonly JsonSerializerOptions s_Compact = Make(false);
 
     static void FieldsOnly(JsonTypeInfo info)
     {
@@ -39,25 +39,13 @@ public static class JsonUtility
             }
     }
 
-    public static string ToJson(object obj) => ToJson(obj, false);
-    public static string ToJson(object obj, bool prettyPrint)
-        => obj == null ? "" : JsonSerializer.Serialize(obj, obj.GetType(), prettyPrint ? s_Pretty : s_Compact);
+    public static string ToJson(object obj)
+        => obj == null ? "" : JsonSerializer.Serialize(obj, obj.GetType(), s_Compact);
 
     public static T FromJson<T>(string json) => (T)FromJson(json, typeof(T));
     public static object FromJson(string json, Type type)
     {
         if (string.IsNullOrEmpty(json)) return type.IsValueType ? Activator.CreateInstance(type) : null;
         return JsonSerializer.Deserialize(json, type, s_Compact);
-    }
-
-    public static void FromJsonOverwrite(string json, object objectToOverwrite)
-    {
-        if (string.IsNullOrEmpty(json) || objectToOverwrite == null) return;
-        object src = JsonSerializer.Deserialize(json, objectToOverwrite.GetType(), s_Compact);
-        if (src == null) return;
-        using var doc = JsonDocument.Parse(json);
-        for (var t = objectToOverwrite.GetType(); t != null && t != typeof(object); t = t.BaseType)
-            foreach (var f in t.GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
-                if (doc.RootElement.TryGetProperty(f.Name, out _) && !f.IsInitOnly) f.SetValue(objectToOverwrite, f.GetValue(src));
     }
 }

@@ -43,5 +43,4 @@ public static class PlayerPrefs
     public static string GetString(string key, string defaultValue = "") => S.strings.TryGetValue(key, out var v) ? v : defaultValue;
     public static bool HasKey(string key) => S.ints.ContainsKey(key) || S.floats.ContainsKey(key) || S.strings.ContainsKey(key);
     public static void DeleteKey(string key) { Remove(key); Save(); }
-    public static void DeleteAll() { s_Store = new Store(); Save(); }
 }

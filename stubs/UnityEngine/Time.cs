@@ -3,14 +3,12 @@ namespace UnityEngine;
 
 public static class Time
 {
-    internal static double s_Time, s_Realtime, s_LevelTime;
+    internal static double s_Time, s_LevelTime;
 
     public static float deltaTime { get; private set; }
     public static float unscaledDeltaTime { get; private set; }
     public static float time => (float)s_Time;
     public static float timeSinceLevelLoad => (float)s_LevelTime;
-    public static float unscaledTime => (float)s_Realtime;
-    public static float realtimeSinceStartup => (float)s_Realtime;
     public static float timeScale { get; set; } = 1f;
     public static float fixedDeltaTime { get; set; } = 0.02f;
     public static int frameCount { get; private set; }
@@ -21,13 +19,12 @@ public static class Time
         deltaTime = dt * timeScale;
         s_Time += deltaTime;
         s_LevelTime += deltaTime;
-        s_Realtime += dt;
         frameCount++;
     }
 
     internal static void Reset()
     {
-        s_Time = s_Realtime = s_LevelTime = 0;
+        s_Time = s_LevelTime = 0;
         deltaTime = unscaledDeltaTime = 0f;
         frameCount = 0;
         timeScale = 1f;
