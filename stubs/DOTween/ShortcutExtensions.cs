@@ -64,12 +64,7 @@ namespace DG.Tweening
             Quaternion start = default, end = Quaternion.Euler(endValue);
             return new Tweener(t, duration, () => start = t.rotation, p =>
             {
-                switch (mode)
-                {
-                    case RotateMode.WorldAxisAdd: t.rotation = Quaternion.Euler(endValue * p) * start; break;
-                    case RotateMode.LocalAxisAdd: t.rotation = start * Quaternion.Euler(endValue * p); break;
-                    default: t.rotation = p == 1f ? end : Quaternion.SlerpUnclamped(start, end, p); break;
-                }
+                t.rotation = p == 1f ? end : Quaternion.SlerpUnclamped(start, end, p);
             });
         }
 
@@ -85,7 +80,6 @@ namespace DG.Tweening
                 int i = Math.Min((int)u, n - 1);
                 float k = u - i;
                 Vector3 p1 = pts[i], p2 = pts[i + 1];
-                if (pathType == PathType.Linear) return Vector3.LerpUnclamped(p1, p2, k);
                 Vector3 p0 = i > 0 ? pts[i - 1] : 2f * p1 - p2, p3 = i + 2 <= n ? pts[i + 2] : 2f * p2 - p1;
                 return 0.5f * (2f * p1 + (p2 - p0) * k + (2f * p0 - 5f * p1 + 4f * p2 - p3) * (k * k) + (3f * p1 - p0 - 3f * p2 + p3) * (k * k * k));
             }
@@ -94,7 +88,7 @@ namespace DG.Tweening
                 pts.Clear(); us.Clear(); lens.Clear();
                 pts.Add(t.position);
                 if (path != null) pts.AddRange(path);
-                int steps = pathType == PathType.Linear ? 1 : 20;
+                int steps = 20;
                 Vector3 prev = pts[0];
                 float total = 0f;
                 us.Add(0f); lens.Add(0f);

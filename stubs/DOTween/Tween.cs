@@ -9,10 +9,10 @@ namespace DG.Tweening
     public delegate T DOGetter<out T>();
     public delegate void DOSetter<in T>(T pNewValue);
 
-    public enum LoopType { Restart, Yoyo, Incremental }
-    public enum RotateMode { Fast, FastBeyond360, WorldAxisAdd, LocalAxisAdd }
+    public enum LoopType { Restart, Yoyo }
+    public enum RotateMode { Fast, FastBeyond360 }
     public enum PathType { Linear, CatmullRom }
-    public enum UpdateType { Normal, Late, Fixed, Manual }
+    public enum UpdateType { Normal, Manual }
 
     public abstract class Tween
     {
@@ -25,7 +25,7 @@ namespace DG.Tweening
         internal float delay, duration, delayElapsed, position;
         internal int loops = 1;
         internal LoopType loopType;
-        internal bool independentUpdate, active = true, playing = true, started, completed;
+        internal bool independentUpdate, active = true, started, completed;
         internal UpdateType updateType;
         internal Sequence parent;
 
@@ -106,14 +106,6 @@ namespace DG.Tweening
             if (complete) CompleteNow();
             else Remove();
         }
-
-        public void Complete()
-        {
-            if (active && parent == null) CompleteNow();
-        }
-
-        public bool IsActive() => active;
-        public bool IsPlaying() => active && playing;
     }
 
     public class Tweener : Tween
@@ -135,7 +127,6 @@ namespace DG.Tweening
         internal override void Apply(float t, int loop)
         {
             float e = EaseCurves.Evaluate(ease, t);
-            if (loopType == LoopType.Incremental) e += loop;
             setter?.Invoke(e);
         }
     }
@@ -253,7 +244,7 @@ namespace DG.Tweening
         {
             foreach (var t in Snapshot())
             {
-                if (!t.active || !t.playing || t.updateType == UpdateType.Manual) continue;
+                if (!t.active || t.updateType == UpdateType.Manual) continue;
                 t.Advance(t.independentUpdate ? Time.unscaledDeltaTime : Time.deltaTime);
             }
         }
