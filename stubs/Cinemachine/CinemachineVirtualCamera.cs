@@ -1,4 +1,4 @@
-// Stand-in for Cinemachine's CinemachineVirtualCamera: holds its follow/look-at targets and priority, drives no camera.
+// Stand-in for Cinemachine's CinemachineVirtualCamera: holds its follow/look-at targets, drives no camera.
 using UnityEngine;
 
 namespace Cinemachine
@@ -7,6 +7,5 @@ namespace Cinemachine
     {
         public Transform Follow { get; set; }
         public Transform LookAt { get; set; }
-        public int Priority { get; set; } = 10;
     }
 }

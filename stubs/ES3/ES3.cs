@@ -10,18 +10,16 @@ using System.Text.Json.Serialization.Metadata;
 public class ES3Settings
 {
     public string path;
-    public ES3.EncryptionType encryptionType;
 
     public ES3Settings(ES3.EncryptionType encryptionType, string path)
     {
-        this.encryptionType = encryptionType;
         this.path = path;
     }
 }
 
 public static class ES3
 {
-    public enum EncryptionType { None, AES }
+    public enum EncryptionType { None }
 
     static readonly Dictionary<string, Dictionary<string, string>> caches = new Dictionary<string, Dictionary<string, string>>();
     static readonly Dictionary<string, string> namedPaths = new Dictionary<string, string>();

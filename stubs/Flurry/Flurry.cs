@@ -1,4 +1,4 @@
-// Stand-in for the Flurry analytics SDK (FlurrySDK): records the session, events and listeners in memory, sends nothing.
+// Stand-in for the Flurry analytics SDK (FlurrySDK): records the session and events in memory, sends nothing.
 using System;
 using System.Collections.Generic;
 
@@ -32,19 +32,13 @@ namespace FlurrySDK
             void OnFetched(IDictionary<string, string> data);
         }
 
-        public static int Version;
         public static bool SessionStarted;
-        public static string ApiKey;
         public static readonly List<FlurryEvent> LoggedEvents = new List<FlurryEvent>();
-        public static readonly List<IFlurryPublisherSegmentationListener> SessionListeners = new List<IFlurryPublisherSegmentationListener>();
-        public static readonly List<string> UserPreferenceFeatureIds = new List<string>();
-        public static readonly Dictionary<string, string> PublisherSegmentation = new Dictionary<string, string>();
 
-        public static void SetVersion(int version) => Version = version;
+        public static void SetVersion(int version) { }
 
         public static void StartSessionWithConfiguration(string apiKey)
         {
-            ApiKey = apiKey;
             SessionStarted = true;
         }
 
@@ -72,16 +66,13 @@ namespace FlurrySDK
             return e;
         }
 
-        public static void AddSessionListener(IFlurryPublisherSegmentationListener listener)
-        {
-            if (listener != null) SessionListeners.Add(listener);
-        }
+        public static void AddSessionListener(IFlurryPublisherSegmentationListener listener) { }
 
-        public static void AddUserPreferenceFeatureId(string featureId) => UserPreferenceFeatureIds.Add(featureId);
+        public static void AddUserPreferenceFeatureId(string featureId) { }
 
         public static void TrackPublisherSegmentation(IFlurryPublisherSegmentationListener listener)
         {
-            listener?.OnFetched(new Dictionary<string, string>(PublisherSegmentation));
+            listener?.OnFetched(new Dictionary<string, string>());
         }
     }
 }

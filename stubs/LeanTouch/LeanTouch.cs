@@ -6,7 +6,6 @@ namespace Lean.Touch
 {
     public class LeanFinger
     {
-        public int Index;
         public Vector2 ScreenPosition;
     }
 

@@ -3,12 +3,11 @@ using System.Collections.Generic;
 
 namespace MoreMountains.NiceVibrations
 {
-    public enum HapticTypes { Selection, Success, Warning, Failure, LightImpact, MediumImpact, HeavyImpact, RigidImpact, SoftImpact, None }
+    public enum HapticTypes { Success, LightImpact, MediumImpact, HeavyImpact, RigidImpact, None }
 
     public static class MMVibrationManager
     {
         public static readonly List<HapticTypes> Played = new List<HapticTypes>();
-        public static int ContinuousHapticCount;
 
         public static bool HapticsSupported() => true;
 
@@ -17,9 +16,6 @@ namespace MoreMountains.NiceVibrations
             Played.Add(type);
         }
 
-        public static void ContinuousHaptic(float intensity, float sharpness, float duration, HapticTypes fallbackOldiOS = HapticTypes.None)
-        {
-            ContinuousHapticCount++;
-        }
+        public static void ContinuousHaptic(float intensity, float sharpness, float duration, HapticTypes fallbackOldiOS = HapticTypes.None) { }
     }
 }

@@ -5,8 +5,6 @@ public class vThirdPersonCamera : MonoBehaviour
 {
     public static vThirdPersonCamera instance;
     public vCameraSwitchBehaviour switchBehaviour = new vCameraSwitchBehaviour();
-
-    void Awake() => instance = this;
 }
 
 public class vCameraSwitchBehaviour

@@ -5,6 +5,4 @@ public class vThirdPersonInput : MonoBehaviour
 {
     public static vThirdPersonInput Instance;
     public bool currencyAddingInProgress;
-
-    void Awake() => Instance = this;
 }
