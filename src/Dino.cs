@@ -147,7 +147,8 @@ public class Dino : IAnimals
 	private void EatCrop()
 	{
 		m_CropsEaten++;
-		// Each crop of the meal adds m_PoopMultiplier drops, e.g. 3 crops and multiplier 2 give 6 drops.
+		// Each crop of the meal adds m_PoopMultiplier drops, e.g. 3 crops and multiplier 2 give 6
+		// drops.
 		m_ConvertedPoop += m_PoopMultiplier;
 	}
 
@@ -174,7 +175,8 @@ public class Dino : IAnimals
 		m_CanAnimalMove = true;
 		m_EatMeter.SetActive(false);
 
-		// Below the limit and with food left the state stays EATING, so the next Update eats another crop.
+		// Below the limit and with food left the state stays EATING, so the next Update eats
+		// another crop.
 		if (m_CropsEaten >= m_FeedLimit || !AnimalFarmManager.IsFeederFilledWithFood())
 		{
 			ChangeState(AnimalState.POOPING);
