@@ -63,15 +63,14 @@ public class ChoppingPlayerAction : IPlayerAction
         // effect is shown.
         if (m_ScytheInitialScale != Vector3.zero)
         {
+            m_ScytheModel.SetActive(true);
             m_ScytheModel.transform.DOScale(m_ScytheInitialScale, 0.2f);
             // The first scale tween already runs; this second one is the one whose completion
-            // hides the model.
+            // starts the shrink.
             m_ScytheModel.transform.DOScale(m_ScytheInitialScale, 0.2f).onComplete = () =>
             {
-                m_ScytheModel.transform.DOScale(Vector3.zero, 1f).SetDelay(0.5f); ;
-                // The model is deactivated as soon as the scale-down is queued, so the delayed
-                // shrink is not visible.
-                m_ScytheModel.SetActive(false);
+                // The model is hidden once the delayed shrink has played.
+                m_ScytheModel.transform.DOScale(Vector3.zero, 1f).SetDelay(0.5f).OnComplete(() => m_ScytheModel.SetActive(false));
             };
 
             // Every swing empties the carried stack when it holds anything.

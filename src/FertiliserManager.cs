@@ -264,11 +264,10 @@ public partial class FertiliserManager : MonoBehaviour
         bag.DORotate(Vector3.zero, 0.5f).SetEase(Ease.Linear);
         bag.DOJump(arrangementPosition, 2.0f, 1, 1.5f).SetEase(Ease.Linear).OnComplete(() =>
         {
-            // The counter indexes m_BagArrangement directly, so more landed bags than slots before
-            // a pickup resets it runs past the array.
             bag.SetParent(m_BagArrangement[m_BagArrangementCounter]);
 
-            ++m_BagArrangementCounter;
+            // Past the last slot the next bag starts again at the first.
+            m_BagArrangementCounter = (m_BagArrangementCounter + 1) % m_BagArrangement.Length;
 
             m_BuildingAnimator.SetTrigger("ShakeBuilding");
 
@@ -293,7 +292,7 @@ public partial class FertiliserManager : MonoBehaviour
             1.5f, PathType.CatmullRom).SetEase(Ease.Linear).OnComplete(() => 
             { 
                 bagTransform.SetParent(m_BagArrangement[m_BagArrangementCounter]); 
-                m_BagArrangementCounter++;
+                m_BagArrangementCounter = (m_BagArrangementCounter + 1) % m_BagArrangement.Length;
 
                 bag.StopMovementParticleLoop();
                 bag.PlayFinalParticle();
@@ -309,8 +308,8 @@ public partial class FertiliserManager : MonoBehaviour
     private void AnimateClockTimerArrow()
     {
         // FastBeyond360 makes the arrow do a full turn instead of taking the shortest route to
-        // -360. The x and y passed here are quaternion components, not angles.
-        m_TimerArrowAnimator.DORotate(new Vector3(m_TimerArrowAnimator.localRotation.x, m_TimerArrowAnimator.localRotation.y, -360), m_FertiliserCreationTime, RotateMode.FastBeyond360).SetEase(Ease.Linear);
+        // -360.
+        m_TimerArrowAnimator.DORotate(new Vector3(m_TimerArrowAnimator.eulerAngles.x, m_TimerArrowAnimator.eulerAngles.y, -360), m_FertiliserCreationTime, RotateMode.FastBeyond360).SetEase(Ease.Linear);
     }
 
     private void AnimateBagSpitter()

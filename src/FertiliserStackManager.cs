@@ -31,8 +31,8 @@ public class FertiliserStackManager : MonoBehaviour
         {
             FertiliserBag baseBag = m_BagHolderParent.GetChild(0).GetComponent<FertiliserBag>();
             // Height above the first child's base: its height plus m_UpwardsDelta, keeping the
-            // holder's x and z.
-            outputPosition = new Vector3(m_BagHolderParent.position.x, baseBag.GetBagBase().position.y + baseBag.GetBagHeight() + m_UpwardsDelta, m_BagHolderParent.position.z);
+            // holder's x and z; taken into the parent's space, as the holder moves locally.
+            outputPosition = m_BagHolderParent.parent.InverseTransformPoint(new Vector3(m_BagHolderParent.position.x, baseBag.GetBagBase().position.y + baseBag.GetBagHeight() + m_UpwardsDelta, m_BagHolderParent.position.z));
         }
         else
         {

@@ -103,9 +103,11 @@ public class GameManager : MonoBehaviour
 	{
 		BagTransform.localScale = m_InitialBagScale;
 		// Each tween lasts the time gap between keyframes, starting from the first key's time.
-		// Only the z axis follows the curve, scaled by the initial z.
+		// Only the z axis follows the curve, scaled by the initial z. A pulse still playing is
+		// stopped, so a curve longer than the pulse interval has one sequence on the bag.
+		DOTween.Kill(BagTransform);
 		var t = BagCurve.keys[0].time;
-		var sequence = DOTween.Sequence();
+		var sequence = DOTween.Sequence().SetId(BagTransform);
 		for (int i = 0; i < BagCurve.keys.Length; i++)
 		{
 			var keyframe = BagCurve.keys[i];

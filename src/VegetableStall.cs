@@ -204,14 +204,13 @@ public class VegetableStall : IVegetableStall {
     void AnimateCropInStall(Transform crop)
     {
         Vector3 initialScale = crop.localScale;
+        // The slot the crop fills, taken before it is counted, as SpawnCropsInStall does.
+        int slot = m_CropsAvailable;
         crop.localScale = Vector3.zero;
         crop.DOScale(initialScale, 0.2f).OnComplete(() =>
         {
           crop.parent = m_CropsParent;
-          // Reads m_CropsAvailable when the tween ends, not when the crop was added, so the target
-          // slot can differ from the one it filled; at StallCapacity it indexes past the last
-          // slot.
-          crop.DOMove(m_Arrangements[m_CropsAvailable].position, 0.3f);
+          crop.DOMove(m_Arrangements[slot].position, 0.3f);
 
         });
     }

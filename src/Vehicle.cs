@@ -144,9 +144,9 @@ public class Vehicle : IVehicle
     {
         Transform Bag = bag.transform;
         Bag.parent = m_BagParent.transform;
-        // m_BagParent needs a child for every slot up to capacity; the index only advances after a
-        // bag's move finishes.
-        Transform placeHolder = m_BagParent.GetChild(m_ArrangementCounter).transform;
+        // m_BagParent needs a child for every slot up to capacity; the slot is taken as the bag
+        // comes, so the next bag gets the next one while this one still moves.
+        Transform placeHolder = m_BagParent.GetChild(m_ArrangementCounter++).transform;
 
         m_BagsInCar.Add(bag.gameObject);
         m_VehicleManager.IncrementBagLoadedText(m_BagsInCar.Count, m_MaxLoadingCapacity);
@@ -160,16 +160,15 @@ public class Vehicle : IVehicle
         bag.DOLocalMove(new Vector3(0, 0.3f, 0), 0.1f).OnComplete(() =>
         {
             bag.DORotate(new Vector3(0, 270, 0), 0);
-            // Takes a world position as a local target, so the bag lands relative to m_BagParent.
-            bag.DOLocalMove(placeHolder.position, 0.3f).OnComplete(() =>
+            // The place is a child of m_BagParent, so its local position is the bag's target.
+            bag.DOLocalMove(placeHolder.localPosition, 0.3f).OnComplete(() =>
             {
-                m_ArrangementCounter++;
                 GiveCoinForBags(placeHolder);
             });
             bag.DOScale(initialScale * 0.5f, 0.4f);
         });
         // Runs before the tweens end, so a full load clears the list and counter while earlier
-        // bags are still moving and later callbacks increase the counter again.
+        // bags are still moving to the places they took.
         CarGoToCityIfMaxBags();
     }
 

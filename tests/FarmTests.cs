@@ -13,10 +13,14 @@ public class ChopTests : GameTest
         Host.Run(0.5f);
         Assert.Equal(3, Food);
         Assert.All(Scene.Crops, crop => Assert.Equal(ICrop.CropState.STUB, crop.GetCurrentCropState()));
+        GameObject scythe = GameScene.Get<GameObject>(GameScene.Get<ChoppingPlayerAction>(Scene.Player, "m_ChoppingPlayerAction"), "m_ScytheModel");
+        Assert.True(scythe.activeSelf);
 
-        // The next swing, 3 s on, finds only stubs; the crops are grown back 4 s after the cut.
+        // The next swing, 3 s on, finds only stubs and shows the scythe again; the crops are grown
+        // back 4 s after the cut.
         Host.Run(3f);
         Assert.Equal(3, Food);
+        Assert.True(scythe.activeSelf);
         Host.Run(1f);
         Assert.All(Scene.Crops, crop => Assert.Equal(ICrop.CropState.GROWN, crop.GetCurrentCropState()));
     }

@@ -80,6 +80,9 @@ public class StallTests : GameTest
         Host.Run(3f);
         Assert.Equal(Scene.Stall.StallCapacity, CropsAvailable);
         Assert.Equal(Scene.Stall.StallCapacity, GameGetCropsParent().childCount);
+        Transform[] slots = GameScene.Get<Transform[]>(Scene.Stall, "m_Arrangements");
+        for (int i = 0; i < Scene.Stall.StallCapacity; i++)
+            Assert.Equal(slots[i].position, GameGetCropsParent().GetChild(i).position, new Vector3Comparer());
     }
 
     Transform GameGetCropsParent() => GameScene.Get<Transform>(Scene.Stall, "m_CropsParent");

@@ -73,6 +73,14 @@ public class FertiliserTests : GameTest
         Transform slot = GameScene.Get<Transform[]>(Scene.Fertiliser, "m_BagArrangement")[0];
         Assert.Same(slot, bag.transform.parent);
         Assert.Equal(slot.position, bag.transform.position, new Vector3Comparer());
+
+        // With every slot taken and no bag picked up, the next bag goes to the first slot again.
+        for (int i = 0; i < 6; i++)
+        {
+            Scene.Fertiliser.AddPoopInFertiliser(FertiliserManager.MAX_POOP_COUNT);
+            Host.Run(6f);
+        }
+        Assert.Equal(2, slot.childCount);
     }
 
     [Fact]

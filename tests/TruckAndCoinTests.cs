@@ -29,12 +29,17 @@ public class TruckTests : GameTest
         FertiliserBag bag = Object.FindObjectOfType<FertiliserBag>();
         Host.WalkTo(bag.transform.position);
         Assert.Same(bag, Assert.Single(Scene.Player.FertiliserStackManager.m_ActiveStackBag));
+        // The holder rises to the bag's height plus the gap, over the player.
+        Transform holder = GameScene.Get<Transform>(Scene.Player.FertiliserStackManager, "m_BagHolderParent");
+        Host.Run(0.6f);
+        Assert.Equal(new Vector3(holder.parent.position.x, 0.6f, holder.parent.position.z), holder.position, new Vector3Comparer());
 
         Host.WalkTo(Scene.DropZone.transform.position);
         Host.Run(1f);
 
         Assert.Empty(Scene.Player.FertiliserStackManager.m_ActiveStackBag);
         Assert.Same(GameScene.Get<Transform>(Scene.Truck, "m_BagParent"), bag.transform.parent);
+        Assert.Equal(bag.transform.parent.GetChild(0).position, bag.transform.position, new Vector3Comparer());
         Assert.Equal("1/10", GameScene.Get<TMPro.TMP_Text>(Scene.TruckManager, "m_VehicleCapacityText").text);
         CoinPickup coin = Assert.Single(Object.FindObjectsOfType<CoinPickup>(), c => c.IsAvailableForPickup && c.transform.position.x < -5f);
         Assert.Equal(GameScene.Get<Transform[]>(Scene.Truck, "m_CoinArrangements")[0].position, coin.transform.position, new Vector3Comparer());
@@ -43,9 +48,13 @@ public class TruckTests : GameTest
     [Fact]
     public void AFullTruckGoesToTheCityAndComesBackAfterItsWaitTime()
     {
-        CarryBags(12);
+        List<FertiliserBag> bags = CarryBags(12);
         Host.WalkTo(Scene.DropZone.transform.position);
         Host.Run(2f);
+        // Each bag has its own place, in the order loaded.
+        Transform places = GameScene.Get<Transform>(Scene.Truck, "m_BagParent");
+        for (int i = 0; i < 10; i++)
+            Assert.Equal(places.GetChild(i).position, bags[i].transform.position, new Vector3Comparer());
 
         Assert.Equal(2, Scene.Player.FertiliserStackManager.m_ActiveStackBag.Count);
         Assert.False(Scene.TruckManager.CanLoadBags);
@@ -60,6 +69,9 @@ public class TruckTests : GameTest
         Host.WalkTo(Scene.DropZone.transform.position);
         Host.Run(1f);
         Assert.Empty(Scene.Player.FertiliserStackManager.m_ActiveStackBag);
+        // The next load starts from the first place again.
+        Assert.Equal(places.GetChild(0).position, bags[10].transform.position, new Vector3Comparer());
+        Assert.Equal(places.GetChild(1).position, bags[11].transform.position, new Vector3Comparer());
     }
 
     [Fact]
