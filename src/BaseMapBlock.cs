@@ -68,9 +68,8 @@ public class BaseMapBlock : IMapBlock
 		if ( m_UnlockTrigger != null ) m_UnlockTrigger.SetActive( true );
 		ChangeState( MapState.AVAILABLE_TO_UNLOCK );
 		
-		// This runs even when m_UnlockTrigger is null, and the null check above does not protect
-		// it. The same target is queued again each time the block re-enters this state.
-		UiManager.Instance.InGameCanvas.m_MarkerArrow.ArrowTargets.Enqueue( m_UnlockTrigger.transform );
+		// The same target is queued again each time the block re-enters this state.
+		if ( m_UnlockTrigger != null ) UiManager.Instance.InGameCanvas.m_MarkerArrow.ArrowTargets.Enqueue( m_UnlockTrigger.transform );
 	}
 
 	public override void MarkAvailable()

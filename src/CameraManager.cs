@@ -52,6 +52,8 @@ public class CameraManager : MonoBehaviour
 
 	public void SwitchCameraPermanent( Cameras camera )
 	{
+		// A hand-back still waiting from a temporary switch would undo this one.
+		StopAllCoroutines();
 		// The default is turned off as well as the current one, because after a temporary switch
 		// the two can differ.
 		m_DefaultCameraConfig.VCam.gameObject.SetActive( false );
@@ -76,8 +78,8 @@ public class CameraManager : MonoBehaviour
 	}
 
 	/// <summary>
-	/// The target is captured when the coroutine starts. A permanent switch made during the wait is
-	/// overridden when it fires.
+	/// The target is captured when the coroutine starts. A permanent switch made during the wait
+	/// stops it.
 	/// </summary>
 	private IEnumerator _SwitchCameraAfter( Config targetConfig, float time )
 	{

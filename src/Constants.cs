@@ -5,8 +5,8 @@ public static class Constants
     public const float SLIDER_CHANGE_TIME = 0.5f;
 
     /// <summary>
-    /// Progression timers count one TIMER_UPDATE_RATE a frame, so TIMER_TICKRATE of them make a
-    /// second at 60 frames a second.
+    /// Progression timers count TIMER_TICKRATE steps of TIMER_UPDATE_RATE a second, one a frame at
+    /// 60 frames a second.
     /// </summary>
     public const float TIMER_TICKRATE = 60f;
 

@@ -37,16 +37,16 @@ public class DBManager : MonoBehaviour {
     }
 
     public T GetPayload<T>(string key, T defaultVal) {
-        // load value from file with default value if null
+        // load value from the cache the saves go to, with default value if null
         return ES3.Load(
             key, 
-            DB_FILE_NAME,
-            defaultVal
+            defaultVal,
+            m_ES3CacheSettings
         );
     }
 
     public void CommitDB() {
-        ES3.CacheFile(
+        ES3.StoreCachedFile(
             DB_FILE_NAME, 
             m_ES3CacheSettings
         );
@@ -90,26 +90,26 @@ public class DBManager : MonoBehaviour {
                     ", ",
                     ES3.Load(
                         "BLOCK_STATE_KEY", 
-                        DB_FILE_NAME,
                         new MapManager.Payload() {
                             UnlockedMapIDs = new HashSet<string>() {"Zone1"}
-                        }
+                        },
+                        m_ES3CacheSettings
                     ).UnlockedMapIDs
                 ) + "\n" +
                 
                 "ONBOARD_STATE_KEY : " + ES3.Load(
                     "ONBOARDING_STATE_KEY", 
-                    DB_FILE_NAME,
                     new OnboardingManager.Payload() {
                         InteractionNumber = 0, 
                         InteractionStatus = false 
-                    }
+                    },
+                    m_ES3CacheSettings
                 ).InteractionNumber + "\n" +
                 
                 "UPGRADES : " + ES3.Load<object>(
                     "UPGRADE", 
-                    DB_FILE_NAME,
-                    null
+                    (object) null,
+                    m_ES3CacheSettings
                 )
         );
 

@@ -101,6 +101,8 @@ public class MapManager : MonoBehaviour {
                         .ToHashSet()
                 }
             );
+        // Committed first, as the reloaded scene's DBManager reads its cache from disk.
+        GameSDK.Instance.DBManager.CommitDB();
         SceneManager.LoadScene(SceneManager.GetActiveScene().name);
     }
     #endregion

@@ -154,9 +154,10 @@ public class ProgresionUpgradesManager : MonoBehaviour
         // Example: base 5, delta 0.05 and level 3 give 5 + 3 * 0.05 = 5.15.
         float endValue = GlobalManager.Instance.baseSprintSpeed + m_UpgradeLevel_Running * m_RunningUpgradeDelta;
 
-        // At the cap this goes through _HandleUpgrade, which only raises the already-maxed event
-        // and sound, so the slider is left where it is.
-        if(m_UpgradeLevel_Running >= GlobalManager.Instance.MAX_LEVEL_RUNNING)
+        // Past the cap this goes through _HandleUpgrade, which only raises the already-maxed event
+        // and sound, so the slider is left where it is; the level that reaches the cap still moves
+        // it.
+        if(m_UpgradeLevel_Running > GlobalManager.Instance.MAX_LEVEL_RUNNING)
         {
             // Already at maximum level!
             _HandleUpgrade(ProgressionUpgradeType.RUNNING);
@@ -175,7 +176,7 @@ public class ProgresionUpgradesManager : MonoBehaviour
 
         int endValue = GlobalManager.Instance.baseStackCapacity + m_UpgradeLevel_Stacking * m_StackingCapacityDelta;
 
-        if (m_UpgradeLevel_Stacking >= GlobalManager.Instance.MAX_LEVEL_STACKING)
+        if (m_UpgradeLevel_Stacking > GlobalManager.Instance.MAX_LEVEL_STACKING)
         {
             // Already at maximum level!
             _HandleUpgrade(ProgressionUpgradeType.STACKING);
@@ -408,10 +409,10 @@ public class ProgresionUpgradesManager : MonoBehaviour
         {
             m_UpgradeRewardNameText.text = text;
             m_UpgradeRewardVFX.gameObject.SetActive(true);
-            DOTween.Kill("REWARD_ANIM", complete: true);
+            DOTween.Kill("REWARD_ANIM");
             // The delayed hide follows scaled time, so the slowdown in TimeManager makes it take
-            // longer in real time. Killing it with complete: true first hides the previous reward
-            // before the new one is shown.
+            // longer in real time. The previous reward's hide is dropped, so the new one stays
+            // shown for its whole time.
             DOVirtual.DelayedCall(1.5f, DisableUpgradeReward).SetId("REWARD_ANIM").SetUpdate(UpdateType.Normal, isIndependentUpdate: false);
         }
     }

@@ -116,9 +116,9 @@ public class ProgressionTracker : MonoBehaviour
 
                 if (m_TimerForRunning < maxValue)
                 {
-                    // Adds a fixed step on every frame rather than one scaled by deltaTime, so
-                    // progress depends on frame rate.
-                    m_TimerForRunning += Constants.TIMER_UPDATE_RATE;
+                    // Scaled by the frame time, so a second adds TIMER_TICKRATE steps at any frame
+                    // rate.
+                    m_TimerForRunning += Constants.TIMER_UPDATE_RATE * Constants.TIMER_TICKRATE * Time.deltaTime;
                 }
                 else
                 {
@@ -142,7 +142,7 @@ public class ProgressionTracker : MonoBehaviour
 
                 if (m_TimerForStacking < maxValue)
                 {
-                    m_TimerForStacking += Constants.TIMER_UPDATE_RATE;
+                    m_TimerForStacking += Constants.TIMER_UPDATE_RATE * Constants.TIMER_TICKRATE * Time.deltaTime;
                 }
                 else
                 {

@@ -24,8 +24,8 @@ public class TimeManager : MonoBehaviour
             Destroy(this);
         }
 
-        // Runs from both Awake and Start; each call restarts m_Timer, and both coroutines share
-        // it.
+        // Runs from both Awake and Start; each call restarts the slowdown, so one coroutine counts
+        // m_Timer down.
         SlowDownTimeFor();
     }
 
@@ -36,6 +36,7 @@ public class TimeManager : MonoBehaviour
 
     public void SlowDownTimeFor()
     {
+        StopAllCoroutines();
         StartCoroutine(InternalTimeSlow());
     }
 

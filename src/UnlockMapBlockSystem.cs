@@ -30,10 +30,10 @@ public class UnlockMapBlockSystem : MonoBehaviour
 		
 		if (PlayerDataManager.PlayerData.UnlockedMapBlocks.Contains(m_BaseMap.UniqueId()))
 		{
-			// For unlocked blocks the stored remainder, or else the base cost, is subtracted. With
-			// no stored entry this gives 0.
+			// For unlocked blocks what was paid, the base cost less the stored remainder, or else the
+			// base cost, is subtracted. Either way a paid block gives 0.
 			m_CostReducer = PlayerDataManager.PlayerData.UnlockableBlocksCost.ContainsKey(m_BaseMap.UniqueId()) == true
-				                ? PlayerDataManager.PlayerData.UnlockableBlocksCost[m_BaseMap.UniqueId()]
+				                ? m_BaseCost - PlayerDataManager.PlayerData.UnlockableBlocksCost[m_BaseMap.UniqueId()]
 				                : m_BaseCost;
 			
 			m_BaseMap.Unlock();				
@@ -51,18 +51,19 @@ public class UnlockMapBlockSystem : MonoBehaviour
 	private void Update()
 	{
 		if(!m_StartCoinReduction) return;
-		// The step is 5 with CoinVacuum, otherwise 1. When the balance is below the step, nothing
-		// is paid and the timer still resets.
+		// The step is 5 with CoinVacuum, or what is left of the price if less, otherwise 1. When
+		// the balance is below the step, nothing is paid and the timer still resets.
 		if(m_TotalCost>0)
 		{
 			coinReductionTimer += Time.deltaTime;
 			if (!(coinReductionTimer >= m_TimeInterval)) return;
 			if (PlayerDataManager.PlayerData.UnlockedOtherItems.Contains("CoinVacuum"))
 			{
-				if(PlayerDataManager.Currency>=5)
+				int step = Mathf.Min(5, m_TotalCost);
+				if(PlayerDataManager.Currency>=step)
 				{
-					PlayerDataManager.Currency -= 5;
-					m_TotalCost -= 5;
+					PlayerDataManager.Currency -= step;
+					m_TotalCost -= step;
 				}
 			}
 			else
@@ -74,7 +75,7 @@ public class UnlockMapBlockSystem : MonoBehaviour
 				}
 			}
 
-			// Clamped because a step of 5 can overshoot. For example, 3 left minus 5 gives 0.
+			// Clamped, so the price shown never goes below 0.
 			if (m_TotalCost <= 0) m_TotalCost = 0;
 			coinReductionTimer = 0f;
                 

@@ -58,6 +58,13 @@ public class CameraTests : GameTest
         Host.Run(2.5f);
         Assert.True(Scene.UpgradeVCam.gameObject.activeSelf);
         Assert.False(Scene.DefaultVCam.gameObject.activeSelf);
+
+        // A permanent switch while a temporary one waits to hand back stays.
+        Scene.Cameras.SwitchCameraTemporary(Cameras.DefaultCamera, 1f);
+        Scene.Cameras.SwitchCameraPermanent(Cameras.DefaultCamera);
+        Host.Run(2.5f);
+        Assert.True(Scene.DefaultVCam.gameObject.activeSelf);
+        Assert.False(Scene.UpgradeVCam.gameObject.activeSelf);
     }
 }
 
@@ -113,6 +120,9 @@ public class DebugToolTests : GameTest
     [Fact]
     public void UnlockAllUnlocksEveryBlockAndRestartsTheScene()
     {
+        // A run that has saved before, so the reload reads the save file.
+        OnboardingManager.Instance.InteractionComplete(true);
+        Restart();
         Host.Run(1f);
         GameScene before = Scene;
 

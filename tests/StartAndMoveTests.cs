@@ -10,6 +10,8 @@ public class StartAndMoveTests : GameTest
         Assert.Equal(GameManager.GameState.IDLE, GameManager.Instance.m_GameState);
         Host.Touch();
         Assert.Equal(GameManager.GameState.PLAYING, GameManager.Instance.m_GameState);
+        Host.Run(0.7f);
+        Assert.Equal(0.5f, Time.timeScale);
         Host.Run(2f);
         Assert.Equal(1f, Time.timeScale);
 
@@ -60,6 +62,17 @@ public class JoystickTests : GameTest
         Assert.Equal(Scene.Player.transform.position, start + moved, new Vector3Comparer());
         Assert.False(Scene.Player.PlayerAnimator.GetBool("m_IsMoving"));
         Assert.Equal(60f, PlayerPrefs.GetFloat(ProgressionTracker.KEY_PROGRESSION_SPRINTSPEED), 0);
+
+        // A second of running counts the same at 30 frames a second.
+        Host.PointerDown();
+        for (int i = 0; i < 30; i++)
+        {
+            Host.Drag(Vector3.right);
+            EngineHost.Frame(1f / 30f);
+        }
+        Host.PointerUp();
+        Host.Run(0.5f);
+        Assert.Equal(120f, PlayerPrefs.GetFloat(ProgressionTracker.KEY_PROGRESSION_SPRINTSPEED), 0);
     }
 
     [Fact]

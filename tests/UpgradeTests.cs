@@ -111,6 +111,27 @@ public class ProgressionUpgradeTests : GameTest
     }
 
     [Fact]
+    public void BuyingTheLastLevelMovesTheSlidersWithNoMaxedEvent()
+    {
+        PlayerPrefs.SetInt(ProgresionUpgradesManager.KEY_UPGRADE_LEVEL_SPRINTSPEED, GlobalManager.Instance.MAX_LEVEL_RUNNING - 1);
+        PlayerPrefs.SetInt(ProgresionUpgradesManager.KEY_UPGRADE_LEVEL_STACKING, GlobalManager.Instance.MAX_LEVEL_STACKING - 1);
+        Restart();
+        Host.Run(1f);
+        Listen(Events.SHOP_UPGRADE_ALREADY_MAXED, Events.SHOP_UPGRADE_RUNNING, Events.SHOP_UPGRADE_STACKING);
+        Currency.IncrementCurrencyCountBy(Currencies.COINS, 100000);
+        UnityEngine.UI.Slider running = GameScene.Get<UnityEngine.UI.Slider>(ProgresionUpgradesManager.Instance, "m_RunningSlider");
+        UnityEngine.UI.Slider stacking = GameScene.Get<UnityEngine.UI.Slider>(ProgresionUpgradesManager.Instance, "m_StackingSlider");
+
+        ProgresionUpgradesManager.Instance._HandleUpgrade(ProgresionUpgradesManager.ProgressionUpgradeType.RUNNING);
+        ProgresionUpgradesManager.Instance._HandleUpgrade(ProgresionUpgradesManager.ProgressionUpgradeType.STACKING);
+        Host.Run(1f);
+
+        Assert.Equal(new[] { Events.SHOP_UPGRADE_RUNNING, Events.SHOP_UPGRADE_STACKING }, m_Heard);
+        Assert.Equal(running.maxValue, running.value);
+        Assert.Equal(stacking.maxValue, stacking.value);
+    }
+
+    [Fact]
     public void AtTheCapOrWithoutCoinsTheErrorEventAndNoChange()
     {
         Listen(Events.SHOP_UPGRADE_ALREADY_MAXED, Events.SHOP_UPGRADE_ERROR_NOT_ENOUGH_POINTS);

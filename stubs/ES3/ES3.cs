@@ -1,4 +1,4 @@
-// Stand-in for Easy Save 3 (ES3): a JSON key/value file store with an in-memory file cache that reaches disk on CacheFile.
+// Stand-in for Easy Save 3 (ES3): a JSON key/value file store with an in-memory file cache, loaded by CacheFile and written to disk by StoreCachedFile.
 using System;
 using System.Collections.Generic;
 using System.IO;
@@ -22,7 +22,6 @@ public static class ES3
     public enum EncryptionType { None }
 
     static readonly Dictionary<string, Dictionary<string, string>> caches = new Dictionary<string, Dictionary<string, string>>();
-    static readonly Dictionary<string, string> namedPaths = new Dictionary<string, string>();
 
     static readonly JsonSerializerOptions options = new JsonSerializerOptions
     {
@@ -39,18 +38,12 @@ public static class ES3
 
     public static void CacheFile(string filePath, ES3Settings settings)
     {
-        string path = FullPath(settings.path);
-        if (namedPaths.TryGetValue(filePath, out var cachedPath) && cachedPath == path && caches.TryGetValue(cachedPath, out var cache))
-        {
-            Write(path, cache);
-            return;
-        }
-        namedPaths[filePath] = path;
-        var fromFile = Read(path);
-        if (caches.TryGetValue(path, out var existing))
-            foreach (var kv in fromFile) existing.TryAdd(kv.Key, kv.Value);
-        else
-            caches[path] = fromFile;
+        caches[FullPath(settings.path)] = Read(FullPath(settings.path));
+    }
+
+    public static void StoreCachedFile(string filePath, ES3Settings settings)
+    {
+        if (caches.TryGetValue(FullPath(settings.path), out var cache)) Write(FullPath(settings.path), cache);
     }
 
     public static void Save<T>(string key, T value, ES3Settings settings)
@@ -60,9 +53,9 @@ public static class ES3
         cache[key] = JsonSerializer.Serialize(value, options);
     }
 
-    public static T Load<T>(string key, string filePath, T defaultValue)
+    public static T Load<T>(string key, T defaultValue, ES3Settings settings)
     {
-        if (!namedPaths.TryGetValue(filePath, out var path)) return defaultValue;
+        string path = FullPath(settings.path);
         if ((caches.TryGetValue(path, out var cache) && cache.TryGetValue(key, out var json)) || Read(path).TryGetValue(key, out json))
             return typeof(T) == typeof(object) ? (T)(object)json : JsonSerializer.Deserialize<T>(json, options);
         return defaultValue;

@@ -16,6 +16,8 @@ public class MonoBehaviour : Behaviour
         return Core.StartCoroutine(this, routine);
     }
 
+    public void StopAllCoroutines() => Core.StopCoroutines(this);
+
     public void Invoke(string methodName, float time) => InvokeRepeating(methodName, time, -1f);
     public void InvokeRepeating(string methodName, float time, float repeatRate) => Core.Invokes.Add(new Core.InvokeEntry { Owner = this, Method = methodName, Due = Time.s_Time + time, Rate = repeatRate });
 }
