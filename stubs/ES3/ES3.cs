@@ -38,12 +38,14 @@ public static class ES3
 
     public static void CacheFile(string filePath, ES3Settings settings)
     {
-        caches[FullPath(settings.path)] = Read(FullPath(settings.path));
+        string path = FullPath(settings.path);
+        caches[path] = Read(path);
     }
 
     public static void StoreCachedFile(string filePath, ES3Settings settings)
     {
-        if (caches.TryGetValue(FullPath(settings.path), out var cache)) Write(FullPath(settings.path), cache);
+        string path = FullPath(settings.path);
+        if (caches.TryGetValue(path, out var cache)) Write(path, cache);
     }
 
     public static void Save<T>(string key, T value, ES3Settings settings)
@@ -56,7 +58,8 @@ public static class ES3
     public static T Load<T>(string key, T defaultValue, ES3Settings settings)
     {
         string path = FullPath(settings.path);
-        if ((caches.TryGetValue(path, out var cache) && cache.TryGetValue(key, out var json)) || Read(path).TryGetValue(key, out json))
+        if (!caches.TryGetValue(path, out var cache)) caches[path] = cache = Read(path);
+        if (cache.TryGetValue(key, out var json))
             return typeof(T) == typeof(object) ? (T)(object)json : JsonSerializer.Deserialize<T>(json, options);
         return defaultValue;
     }
