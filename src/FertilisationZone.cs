@@ -128,9 +128,9 @@ public class FertilisationZone : IZone
 				// The persisted counter rises by one per item, only after its jump and shrink
 				// animations end.
 				int oldValue = PlayerPrefs.HasKey("CollectedPoop") ? PlayerPrefs.GetInt("CollectedPoop") : 0;
-				var ss = FindObjectOfType<StartScreen>();
-				if (ss) {
-					ss.SetCollectedPoopText(oldValue, oldValue + 1);
+				var startScreen = FindObjectOfType<StartScreen>();
+				if (startScreen) {
+					startScreen.SetCollectedPoopText(oldValue, oldValue + 1);
 				}
 				PlayerPrefs.SetInt("CollectedPoop", oldValue + 1);
 				// The object goes back to the pool last, after the saved count and the start

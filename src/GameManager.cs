@@ -106,14 +106,14 @@ public class GameManager : MonoBehaviour
 		// Only the z axis follows the curve, scaled by the initial z. A pulse still playing is
 		// stopped, so a curve longer than the pulse interval has one sequence on the bag.
 		DOTween.Kill(BagTransform);
-		var t = BagCurve.keys[0].time;
+		var previousKeyTime = BagCurve.keys[0].time;
 		var sequence = DOTween.Sequence().SetId(BagTransform);
 		for (int i = 0; i < BagCurve.keys.Length; i++)
 		{
 			var keyframe = BagCurve.keys[i];
 			var scale = keyframe.value * m_InitialBagScale.z;
-			sequence.Append(BagTransform.DOScale(new Vector3(m_InitialBagScale.x,m_InitialBagScale.y,scale),keyframe.time - t));
-			t = keyframe.time;
+			sequence.Append(BagTransform.DOScale(new Vector3(m_InitialBagScale.x,m_InitialBagScale.y,scale),keyframe.time - previousKeyTime));
+			previousKeyTime = keyframe.time;
 		}
 	}
 

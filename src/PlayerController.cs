@@ -96,9 +96,9 @@ public class PlayerController : IdleArcadePlayer
         m_Agent.speed = m_MovementHandler.MovementMagnitude();
      }
 
-    public void UpdatePlayerMoveSpeedBy(float delta)
+    public void UpdatePlayerMoveSpeedBy(float moveSpeed)
     {
-        m_MovementHandler.m_MoveSpeed = delta;
+        m_MovementHandler.m_MoveSpeed = moveSpeed;
     }
 
     private void InputCheck()

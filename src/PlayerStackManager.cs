@@ -61,9 +61,9 @@ public class PlayerStackManager : MonoBehaviour
         m_ProgressionTracker.m_OnUpdateStackCapacityDelegate += UpdateMaxStackCapacityBy;
     }
 
-    public void UpdateMaxStackCapacityBy(int delta)
+    public void UpdateMaxStackCapacityBy(int stackCapacity)
     {
-        m_MaxStackCounter = delta;
+        m_MaxStackCounter = stackCapacity;
     }
 
     public void AddPoopInStack(IPoop poop)

@@ -106,22 +106,22 @@ public class VegetableStall : IVegetableStall {
             {  
                 // Takes the most recently added crop, so the stall empties in reverse order of
                 // filling.
-                GameObject lookAt = m_CropGameobjectsInStall[m_CropGameobjectsInStall.Count - 1];
-                m_CropGameobjectsInStall.Remove(lookAt);
-                lookAt.transform.parent = transform;
-                lookAt.transform.DOLocalMove(new Vector3(0, 0, 0), 0.1f)
+                GameObject crop = m_CropGameobjectsInStall[m_CropGameobjectsInStall.Count - 1];
+                m_CropGameobjectsInStall.Remove(crop);
+                crop.transform.parent = transform;
+                crop.transform.DOLocalMove(new Vector3(0, 0, 0), 0.1f)
                     .OnComplete(() =>
                     {
-                        lookAt.transform.parent = null;
-                        Vector3 initialScale = lookAt.transform.localScale;
-                        lookAt.transform.DORotate(new Vector3(0, 270, 0), 0);
-                        lookAt.transform.DOMove(goToPosition.position, 0.3f).OnComplete(() =>
+                        crop.transform.parent = null;
+                        Vector3 initialScale = crop.transform.localScale;
+                        crop.transform.DORotate(new Vector3(0, 270, 0), 0);
+                        crop.transform.DOMove(goToPosition.position, 0.3f).OnComplete(() =>
                         {
-                            lookAt.transform.DOScale(initialScale * 0.5f, 0.2f).OnComplete(() =>
+                            crop.transform.DOScale(initialScale * 0.5f, 0.2f).OnComplete(() =>
                             {
                                 // The crop is destroyed only after the move and shrink tweens
                                 // finish, about 0.6 seconds after leaving the list.
-                                Destroy(lookAt.gameObject);
+                                Destroy(crop.gameObject);
                             });
                         });
                     });

@@ -142,15 +142,15 @@ public class Vehicle : IVehicle
 
     public override void MoveBagInArrangement(FertiliserBag bag)
     {
-        Transform Bag = bag.transform;
-        Bag.parent = m_BagParent.transform;
+        Transform bagTransform = bag.transform;
+        bagTransform.parent = m_BagParent.transform;
         // m_BagParent needs a child for every slot up to capacity; the slot is taken as the bag
         // comes, so the next bag gets the next one while this one still moves.
         Transform placeHolder = m_BagParent.GetChild(m_ArrangementCounter++).transform;
 
         m_BagsInCar.Add(bag.gameObject);
         m_VehicleManager.IncrementBagLoadedText(m_BagsInCar.Count, m_MaxLoadingCapacity);
-        AnimateBagToCar(Bag, placeHolder);
+        AnimateBagToCar(bagTransform, placeHolder);
     }
 
     void AnimateBagToCar(Transform bag, Transform placeHolder)

@@ -33,15 +33,15 @@ public class VehicleLoader : MonoBehaviour
     private void OnEnable()
     {
         m_BagsInLoader = new List<FertiliserBag>();
-        FertiliserManager.OnBagReady += FertiliserManager_OnBagCreated;
+        FertiliserManager.OnBagReady += FertiliserManager_OnBagReady;
     }
 
     private void OnDisable()
     {
-        FertiliserManager.OnBagReady -= FertiliserManager_OnBagCreated;
+        FertiliserManager.OnBagReady -= FertiliserManager_OnBagReady;
     }
 
-    private void FertiliserManager_OnBagCreated(FertiliserBag bag)
+    private void FertiliserManager_OnBagReady(FertiliserBag bag)
     {
         AddBagToLoader(bag);
     }
