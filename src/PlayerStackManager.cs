@@ -50,7 +50,7 @@ public class PlayerStackManager : MonoBehaviour
         {
             x = 0f,
             y = m_UpwardsDelta,
-            z = -(m_UpwardsDelta + (1 * CurrentStackCounter))
+            z = -(m_UpwardsDelta + CurrentStackCounter)
         };
     }
 
@@ -112,7 +112,7 @@ public class PlayerStackManager : MonoBehaviour
         var moveSequence = DOTween.Sequence();
         // Jumps 6 units high in one hop over 0.5 s while straightening rotation over 1 s.
         moveSequence.Append(poop.m_ObjectTransform.DOJump(moveLocation, 6, 1, 0.5f));
-        moveSequence.Join(poop.m_ObjectTransform.DORotate(new Vector3(0f, 0f, 0f), 1));
+        moveSequence.Join(poop.m_ObjectTransform.DORotate(Vector3.zero, 1));
     }
 
     private void SetMaxTextStatus(bool status)

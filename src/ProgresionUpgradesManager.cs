@@ -346,7 +346,7 @@ public class ProgresionUpgradesManager : MonoBehaviour
                     UpdateUpgradeLevels();
                     UpdateRunningSlider();
                     TweenPanel(m_Panel_Running);
-                    ShowUpgradeRewardPanel($"+ 0.05 UNITS/SEC");
+                    ShowUpgradeRewardPanel("+ 0.05 UNITS/SEC");
                     ShowGlowAnimation(m_Glow_Running);
                     EventManager.TriggerEvent(Events.SHOP_UPGRADE_RUNNING);
 
@@ -384,7 +384,7 @@ public class ProgresionUpgradesManager : MonoBehaviour
                     UpdateUpgradeLevels();
                     UpdateStackingSlider();
                     TweenPanel(m_Panel_Stacking);
-                    ShowUpgradeRewardPanel($"+ 1 STACKING UNIT");
+                    ShowUpgradeRewardPanel("+ 1 STACKING UNIT");
                     ShowGlowAnimation(m_Glow_Stacking);
                     EventManager.TriggerEvent(Events.SHOP_UPGRADE_STACKING);
 

@@ -70,7 +70,7 @@ public class ProgressionTracker : MonoBehaviour
 
         if(m_ProgresionUpgradesManager != null)
         {
-            float startingValue = (float) GlobalManager.Instance.baseSprintSpeed;
+            float startingValue = GlobalManager.Instance.baseSprintSpeed;
             // Running values are rounded to 2 decimals; the stacking ones below are rounded to
             // whole numbers to match the integer slider.
             float currentValue = (float) Math.Round(GlobalManager.Instance.baseSprintSpeed + m_TimerForRunning * m_ProgresionUpgradesManager.GetRunningSpeedDelta() / Constants.TIMER_TICKRATE, 2);
@@ -78,7 +78,7 @@ public class ProgressionTracker : MonoBehaviour
 
             m_ProgresionUpgradesManager.InitialiseSLidersOnStart(ProgresionUpgradesManager.ProgressionUpgradeType.RUNNING, startingValue, endValue, currentValue);
 
-            startingValue = (float)GlobalManager.Instance.baseStackCapacity;
+            startingValue = GlobalManager.Instance.baseStackCapacity;
             currentValue = (float) Math.Round(GlobalManager.Instance.baseStackCapacity + m_TimerForStacking * m_ProgresionUpgradesManager.GetStackingCapacityDelta() / Constants.TIMER_TICKRATE);
             endValue     = (float) Math.Round(startingValue + GlobalManager.Instance.MAX_LEVEL_STACKING  * m_ProgresionUpgradesManager.GetStackingCapacityDelta() / Constants.TIMER_TICKRATE);
 

@@ -49,11 +49,7 @@ public class TimeManager : MonoBehaviour
             // Counted in unscaled time, so the slowdown itself doesn't make it last longer.
             m_Timer -= Time.unscaledDeltaTime;
 
-            float startTimeScale = Time.timeScale;
-
-            startTimeScale = 0.5f;
-
-            Time.timeScale = startTimeScale;
+            Time.timeScale = 0.5f;
 
             yield return null;
         }

@@ -32,7 +32,7 @@ public class UnlockMapBlockSystem : MonoBehaviour
 		{
 			// For unlocked blocks what was paid, the base cost less the stored remainder, or else the
 			// base cost, is subtracted. Either way a paid block gives 0.
-			m_CostReducer = PlayerDataManager.PlayerData.UnlockableBlocksCost.ContainsKey(m_BaseMap.UniqueId()) == true
+			m_CostReducer = PlayerDataManager.PlayerData.UnlockableBlocksCost.ContainsKey(m_BaseMap.UniqueId())
 				                ? m_BaseCost - PlayerDataManager.PlayerData.UnlockableBlocksCost[m_BaseMap.UniqueId()]
 				                : m_BaseCost;
 			

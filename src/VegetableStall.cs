@@ -38,7 +38,7 @@ public class VegetableStall : IVegetableStall {
 
     void SpawnCropsInStall()
     {
-        m_CropGameobjectsInStall = new System.Collections.Generic.List<GameObject>();
+        m_CropGameobjectsInStall = new List<GameObject>();
 
         for (int i = 0; i < StallCapacity; i++)
         {
@@ -84,7 +84,7 @@ public class VegetableStall : IVegetableStall {
         if(m_StartGivingCrops)
         {
                 m_TimeSincLastCropGiven = 0;
-                m_MaxTimeInterval = UnityEngine.Random.Range(0.1f, 0.2f);
+                m_MaxTimeInterval = Random.Range(0.1f, 0.2f);
 
                 GiveCrop();
         }
@@ -109,7 +109,7 @@ public class VegetableStall : IVegetableStall {
                 GameObject crop = m_CropGameobjectsInStall[m_CropGameobjectsInStall.Count - 1];
                 m_CropGameobjectsInStall.Remove(crop);
                 crop.transform.parent = transform;
-                crop.transform.DOLocalMove(new Vector3(0, 0, 0), 0.1f)
+                crop.transform.DOLocalMove(Vector3.zero, 0.1f)
                     .OnComplete(() =>
                     {
                         crop.transform.parent = null;

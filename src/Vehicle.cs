@@ -104,8 +104,7 @@ public class Vehicle : IVehicle
     public override void CheckVehicleLevel()
     {
 
-        // Reads the same key as the KEY_VEHICLE_UPGRADE_NUMBER constant, written out as a literal.
-        m_UpgradeLevel = PlayerPrefs.HasKey("KEY_VEHICLE_UPGRADE_NUMBER") ? PlayerPrefs.GetInt("KEY_VEHICLE_UPGRADE_NUMBER") : 0;
+        m_UpgradeLevel = PlayerPrefs.HasKey(KEY_VEHICLE_UPGRADE_NUMBER) ? PlayerPrefs.GetInt(KEY_VEHICLE_UPGRADE_NUMBER) : 0;
 
         // Only levels 0 and 1 are used, so capacity is 10 or 20 bags and m_DifferentVehicleModels
         // needs at least two entries.
@@ -156,7 +155,7 @@ public class Vehicle : IVehicle
     void AnimateBagToCar(Transform bag, Transform placeHolder)
     {
         Vector3 initialScale = bag.localScale;
-        bag.DORotate(new Vector3(0, 0, 0), 0.1f);
+        bag.DORotate(Vector3.zero, 0.1f);
         bag.DOLocalMove(new Vector3(0, 0.3f, 0), 0.1f).OnComplete(() =>
         {
             bag.DORotate(new Vector3(0, 270, 0), 0);
