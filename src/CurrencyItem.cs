@@ -21,7 +21,7 @@ public class CurrencyItem : MonoBehaviour
 
     private bool m_MoveToCanvas, m_MoveFromCanvas;
     private float worldDelta, canvasDelta;
-    private UnityEngine.Camera cam;
+    private Camera cam;
 
     private bool m_MoveToBag, m_MoveFromBag;
     private AnimationCurve m_BagCurve;
@@ -40,7 +40,7 @@ public class CurrencyItem : MonoBehaviour
 
     public void SetupCurrencyToCanvas(Transform startingTransform,Transform endTransform)
     {
-        cam = UnityEngine.Camera.main;
+        cam = Camera.main;
         // Screen coordinates are used as the position, so the coin lives on a screen-space canvas
         // while flying to the interface.
         transform.position = cam.WorldToScreenPoint(startingTransform.position);
@@ -67,7 +67,7 @@ public class CurrencyItem : MonoBehaviour
 
     public void SetupCurrencyFromCanvas(Transform startingTransform, Transform endTransform)
     {
-        cam = UnityEngine.Camera.main;
+        cam = Camera.main;
 
         transform.localScale = endTransform.GetComponent<RectTransform>().localScale + new Vector3(0.4f, 0.4f, 0.4f);
 
