@@ -127,7 +127,7 @@ public class FertilisationZone : IZone
 			poopTransform.DOScale(Vector3.zero, 0.2f).OnComplete(() => {
 				// The persisted counter rises by one per item, only after its jump and shrink
 				// animations end.
-				int oldValue = PlayerPrefs.HasKey("CollectedPoop") ? PlayerPrefs.GetInt("CollectedPoop") : 0;
+				int oldValue = PlayerPrefs.GetInt("CollectedPoop", 0);
 				var startScreen = FindObjectOfType<StartScreen>();
 				if (startScreen) {
 					startScreen.SetCollectedPoopText(oldValue, oldValue + 1);

@@ -104,7 +104,7 @@ public class Vehicle : IVehicle
     public override void CheckVehicleLevel()
     {
 
-        m_UpgradeLevel = PlayerPrefs.HasKey(KEY_VEHICLE_UPGRADE_NUMBER) ? PlayerPrefs.GetInt(KEY_VEHICLE_UPGRADE_NUMBER) : 0;
+        m_UpgradeLevel = PlayerPrefs.GetInt(KEY_VEHICLE_UPGRADE_NUMBER, 0);
 
         // Only levels 0 and 1 are used, so capacity is 10 or 20 bags and m_DifferentVehicleModels
         // needs at least two entries.
